@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OpenUrlServerKey : MonoBehaviour {
+    public void Open() {
+        // Does nothing until the server supplies a URL.
+        if (!string.IsNullOrEmpty(ServerKeyGet.ServerTitleOpenUrl)) {
+            Application.OpenURL(ServerKeyGet.ServerTitleOpenUrl);
+
+        }
+    }
+}
