@@ -1,0 +1,206 @@
+// Stand-in for the Unity runtime's static services: Time, Debug, Application, PlayerPrefs (kept in a
+// file under Application.persistentDataPath), Input, Screen, SystemInfo, Random, Mathf and Resources.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float timeScale { get; set; } = 1f;
+		public static int frameCount { get; private set; }
+		internal static void Advance(float dt)
+		{
+			unscaledDeltaTime = dt; unscaledTime += dt;
+			deltaTime = dt * timeScale; time += deltaTime; frameCount++;
+		}
+		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+	}
+
+	public static class Debug
+	{
+		public static Action<string> Output = Console.WriteLine;
+		public static void Log(object message) { Output(message?.ToString() ?? "Null"); }
+		public static void LogWarning(object message) { Output("Warning: " + message); }
+		public static void LogError(object message) { Output("Error: " + message); }
+		public static void LogException(Exception exception) { Output("Exception: " + exception); }
+	}
+
+	public static class Application
+	{
+		/// <summary>The setting that moves the save folder (and the PlayerPrefs file in it).</summary>
+		public const string DataPathVariable = "REVERSI_DATA_PATH";
+		public static string persistentDataPath
+		{
+			get
+			{
+				string path = Environment.GetEnvironmentVariable(DataPathVariable);
+				if (string.IsNullOrEmpty(path)) path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Reversi");
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+		public static string dataPath { get { return persistentDataPath; } }
+		public static string version { get { return "1.0.0"; } }
+		public static string productName { get { return "Reversi"; } }
+		public static string bundleIdentifier { get { return "com.example.reversi"; } }
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isPlaying { get { return true; } }
+		public static string loadedLevelName { get { return Engine.LoadedScene; } }
+		public static int loadedLevel { get { return Engine.Scenes.IndexOf(Engine.LoadedScene); } }
+
+		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
+		public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneName(index)); }
+		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(Engine.SceneName(index)); }
+		public static AsyncOperation LoadLevelAsync(string name)
+		{
+			Engine.pendingAsync = new AsyncOperation { scene = name };
+			return Engine.pendingAsync;
+		}
+		/// <summary>Nothing is opened here: the address is printed.</summary>
+		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
+		public static void Quit()
+		{
+			Engine.Broadcast("OnApplicationQuit");
+			PlayerPrefs.Save();
+			Engine.QuitRequested = true;
+		}
+	}
+
+	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor }
+	public enum SystemLanguage { Japanese, English, Chinese, Korean, Unknown }
+
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, string> values;
+		static string loadedFrom;
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+		static Dictionary<string, string> Values
+		{
+			get
+			{
+				string file = FilePath;
+				if (values == null || loadedFrom != file)
+				{
+					loadedFrom = file;
+					values = new Dictionary<string, string>();
+					if (File.Exists(file))
+						foreach (string line in File.ReadAllLines(file))
+						{
+							int tab = line.IndexOf('\t');
+							if (tab > 0) values[Uri.UnescapeDataString(line.Substring(0, tab))] = Uri.UnescapeDataString(line.Substring(tab + 1));
+						}
+				}
+				return values;
+			}
+		}
+
+		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
+		public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
+		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
+		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
+		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
+		public static bool HasKey(string key) { return Values.ContainsKey(key); }
+		public static void DeleteKey(string key) { Values.Remove(key); }
+		public static void DeleteAll() { Values.Clear(); }
+		public static void Save()
+		{
+			File.WriteAllLines(FilePath, Values.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)));
+		}
+	}
+
+	public enum KeyCode { None, Escape, Return, Space, Backspace }
+
+	/// <summary>Keys and the pointer, set by the host for one frame.</summary>
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+		static readonly HashSet<int> buttonDown = new HashSet<int>(), buttonUp = new HashSet<int>(), buttonHeld = new HashSet<int>();
+		public static Vector3 mousePosition { get; set; }
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool GetMouseButtonDown(int button) { return buttonDown.Contains(button); }
+		public static bool GetMouseButtonUp(int button) { return buttonUp.Contains(button); }
+		public static bool GetMouseButton(int button) { return buttonHeld.Contains(button); }
+
+		public static void PressKey(KeyCode key) { down.Add(key); }
+		public static void PointerDown(int button) { buttonDown.Add(button); buttonHeld.Add(button); }
+		public static void PointerUp(int button) { buttonUp.Add(button); buttonHeld.Remove(button); }
+		internal static void EndFrame() { down.Clear(); buttonDown.Clear(); buttonUp.Clear(); }
+		internal static void Reset() { EndFrame(); buttonHeld.Clear(); mousePosition = Vector3.zero; }
+	}
+
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public static class Screen
+	{
+		public static int width { get; set; } = 1080;
+		public static int height { get; set; } = 1920;
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+		public static int sleepTimeout { get; set; }
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier { get { return Environment.MachineName.ToLowerInvariant(); } }
+		public static string deviceModel { get { return "Console"; } }
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+	}
+
+	public static class Random
+	{
+		static System.Random random = new System.Random();
+		public static void InitState(int seed) { random = new System.Random(seed); }
+		public static float value { get { return (float)random.NextDouble(); } }
+		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+	}
+
+	public static class Mathf
+	{
+		public static int Abs(int v) { return Math.Abs(v); }
+		public static float Abs(float v) { return Math.Abs(v); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
+		public static float Clamp(float v, float min, float max) { return Math.Clamp(v, min, max); }
+		public static int Clamp(int v, int min, int max) { return Math.Clamp(v, min, max); }
+		public static float Clamp01(float v) { return Math.Clamp(v, 0f, 1f); }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
+		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
+		public static int RoundToInt(float v) { return (int)Math.Round(v); }
+		public static float Sin(float v) { return (float)Math.Sin(v); }
+		public const float PI = (float)Math.PI;
+	}
+
+	/// <summary>Assets are not here: every load answers a blank placeholder of the asked type, outside
+	/// the scene, as a prefab is.</summary>
+	public static class Resources
+	{
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+		public static Object Load(string path, Type type)
+		{
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				var prefab = new GameObject(Path.GetFileName(path));
+				Engine.objects.Remove(prefab);
+				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type) ?? prefab.AddComponent(type);
+			}
+			var asset = (Object)Activator.CreateInstance(type, true);
+			asset.name = Path.GetFileName(path);
+			return asset;
+		}
+	}
+}

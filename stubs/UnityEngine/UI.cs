@@ -1,0 +1,125 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.EventSystems, UnityEngine.Events): the
+// widgets hold their state; nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public class UnityEvent
+	{
+		readonly List<Action> listeners = new List<Action>();
+		public void AddListener(Action call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+	}
+	public class UnityEvent<T>
+	{
+		readonly List<Action<T>> listeners = new List<Action<T>>();
+		public void AddListener(Action<T> call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke(T value) { foreach (Action<T> a in listeners.ToArray()) a(value); }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData { }
+	public class PointerEventData : BaseEventData
+	{
+		public Vector2 position { get; set; }
+	}
+	public interface IEventSystemHandler { }
+	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public class UIBehaviour : MonoBehaviour { }
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public static class SceneManager
+	{
+		public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
+	}
+}
+
+namespace UnityEngine.Networking
+{
+	public class UnityWebRequest { }
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.Events;
+	using UnityEngine.EventSystems;
+
+	public class Graphic : UIBehaviour
+	{
+		public Color color { get; set; } = Color.white;
+		public bool raycastTarget { get; set; } = true;
+		public RectTransform rectTransform { get { return (RectTransform)transform; } }
+	}
+	public class MaskableGraphic : Graphic { }
+	public class Text : MaskableGraphic
+	{
+		public string text { get; set; } = "";
+		public int fontSize { get; set; } = 14;
+	}
+	public class Image : MaskableGraphic
+	{
+		public Sprite sprite { get; set; }
+		public float fillAmount { get; set; } = 1;
+	}
+	public class Selectable : UIBehaviour
+	{
+		public bool interactable { get; set; } = true;
+	}
+	public class Button : Selectable
+	{
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
+	}
+	public class ToggleGroup : UIBehaviour { }
+	public class Toggle : Selectable
+	{
+		public class ToggleEvent : UnityEvent<bool> { }
+		bool on;
+		public ToggleGroup group { get; set; }
+		public ToggleEvent onValueChanged { get; } = new ToggleEvent();
+		public bool isOn
+		{
+			get { return on; }
+			set { if (on != value) { on = value; onValueChanged.Invoke(value); } }
+		}
+	}
+	public class InputField : Selectable
+	{
+		public class OnChangeEvent : UnityEvent<string> { }
+		string value = "";
+		public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
+		public OnChangeEvent onEndEdit { get; } = new OnChangeEvent();
+		public string text
+		{
+			get { return value; }
+			set { if (this.value != value) { this.value = value ?? ""; onValueChanged.Invoke(this.value); } }
+		}
+	}
+	public class Dropdown : Selectable
+	{
+		public class OptionData
+		{
+			public OptionData() { }
+			public OptionData(string text) { this.text = text; }
+			public string text { get; set; }
+		}
+		public class DropdownEvent : UnityEvent<int> { }
+		int selected;
+		public List<OptionData> options { get; set; } = new List<OptionData>();
+		public DropdownEvent onValueChanged { get; } = new DropdownEvent();
+		public int value
+		{
+			get { return selected; }
+			set { if (selected != value) { selected = value; onValueChanged.Invoke(value); } }
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from empty PlayerPrefs in its own temporary folder.</summary>
+public abstract class GameTest : IDisposable
+{
+	readonly string folder = Path.Combine(Path.GetTempPath(), "reversi-test-" + Guid.NewGuid().ToString("N"));
+	protected readonly StringWriter log = new StringWriter();
+	protected readonly Player player;
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable(Application.DataPathVariable, folder);
+		PlayerPrefs.DeleteAll();
+		player = new Player(log);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Environment.SetEnvironmentVariable(Application.DataPathVariable, null);
+		if (Directory.Exists(folder)) Directory.Delete(folder, true);
+	}
+}
