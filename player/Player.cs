@@ -33,7 +33,11 @@ public class Player
 
 	public void Wait(float seconds)
 	{
-		for (float t = 0; t < seconds && !Quit; t += FrameTime) Engine.Frame(FrameTime);
+		for (float t = 0; t < seconds && !Quit; t += FrameTime)
+		{
+			WWW.FinishPending();
+			Engine.Frame(FrameTime);
+		}
 	}
 
 	/// <summary>Runs one typed command; false once the game has quit.</summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
-using GoogleMobileAds.Common;
 
 /// <summary>
 /// The static methods only set flags. Update on a live instance acts on those flags, so nothing

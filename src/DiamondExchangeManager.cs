@@ -113,10 +113,6 @@ public class DiamondExchangeManager : MonoBehaviour {
 				, null
 				, null
 				, null
-				, null
-				, null
-				, null
-				, null
 				, Utility.VersionCode
 				, null
 				, null

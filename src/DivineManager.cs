@@ -220,10 +220,6 @@ public class DivineManager : MonoBehaviour {
 				, null
 				, null
 				, null
-				, null
-				, null
-				, null
-				, null
 				, Utility.VersionCode
 				, null
 				, null

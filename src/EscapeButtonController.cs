@@ -1,5 +1,3 @@
-using Cross.WebService.DataModel;
-using Reversi2.Environment;
 using UnityEngine;
 
 /// <summary>
@@ -96,7 +94,7 @@ public class EscapeButtonController : MonoBehaviour
             null,
             null,
             null,
-            (int)Utility.VersionCode);
+            (int)Utility.VersionCode, null, null, null);
     }
     public void OnResetRecordButtonCall()
     {

@@ -1,5 +1,3 @@
-using Cross.WebService.DataModel;
-using Reversi2.Environment;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Cross.Datas;
 using Cross.WebService;
 
 public class FeedBackManager : MonoBehaviour

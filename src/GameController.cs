@@ -1063,7 +1063,7 @@ public class GameController : MonoBehaviour
 
         //ログ送信
         if (!DataNotSend)
-            WebService.Service.InsertOtherCommonHistory((int)LogType.Stage, Utility.GenerateId, null, null, result, TsumeStageNumber, sendAnswerCount, (int)playTime, (int)StageSelectManager.NowDifficulty,
+            Cross.WebService.Service.InsertOtherCommonHistory((int)LogType.Stage, Utility.GenerateId, null, null, result, TsumeStageNumber, sendAnswerCount, (int)playTime, (int)StageSelectManager.NowDifficulty,
                                                         null, null, null, null, null, null, null, null,
                                                         null, null, null, null, null, null, null, null,
                                                         null, null, null, null, null, null, null, null,
@@ -4608,7 +4608,7 @@ public class GameController : MonoBehaviour
                 NewHintAndAnswerInitialize();
 
                 if (!DataNotSend)
-                    WebService.Service.InsertOtherCommonHistory((int)LogType.Video, Utility.GenerateId, "Video : Hint", null, 1,
+                    Cross.WebService.Service.InsertOtherCommonHistory((int)LogType.Video, Utility.GenerateId, "Video : Hint", null, 1,
                                                                 null, null, null, null, null, null, null, null,
                                                                 null, null, null, null, null, null, null, null,
                                                                 null, null, null, null, null, null, null, null,

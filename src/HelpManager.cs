@@ -45,7 +45,7 @@ public class HelpManager : MonoBehaviour
 		// must match ruleStringArray[i].
 		switch (MultipleLanguage.Language)
 		{
-			case MultipleLanguage.LanguageType.JP:
+			case (int)MultipleLanguage.LanguageType.JP:
 				ruleGameObjectList = ruleGameObjectListJP;
 				ruleStringArray = ruleStringArrayJP;
 				break;

@@ -299,7 +299,7 @@ public class IncentiveManager : MonoBehaviour
 			
 			SaveData.Diamond += incentiveVolume;
 			
-			SoundManager.instance.CallSE(SoundManager.SoundSE.GetItem);
+			SoundManager.instance.CallSE((int)SoundManager.SoundSE.GetItem);
 			
 			break;
 			

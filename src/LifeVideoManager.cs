@@ -196,10 +196,6 @@ public class LifeVideoManager : MonoBehaviour {
 				, null
 				, null
 				, null
-				, null
-				, null
-				, null
-				, null
 				, Utility.VersionCode
 				, null
 				, null

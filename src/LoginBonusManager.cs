@@ -371,7 +371,7 @@ public class LoginBonusManager : MonoBehaviour
                 null,
                 null,
                 null,
-                VersionCode: Utility.VersionCode);
+                Utility.VersionCode, null, null, null);
             }
 
         }

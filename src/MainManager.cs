@@ -35,7 +35,7 @@ public class MainManager : MainManagerBase
 	int loginCount;																						// ログイン試行回数
 	const int LoginLimit = 5;																			// ログイン試行回数上限
 
-	static Action<Main> kk;
+	static Action<Cross.WebService.Main> kk;
 
 	/// <summary>
 	/// PlayerPrefs copy of the generate ID. An unset key reads as "". The setter does not save, so
@@ -283,7 +283,7 @@ public class MainManager : MainManagerBase
 	{
 		// The callback is created once and reused for every LoadMain call.
 		if (kk == null) {
-			kk = (Main m) =>
+			kk = (Cross.WebService.Main m) =>
 			{
 				if (m == null || m.data.Length == 0 || m.data [0] == null) {
 					return;

@@ -13,6 +13,15 @@ public class MultipleLanguage : MonoBehaviour
 
 	public static readonly string prefsKey = "isJapanese";
 
+	/// <summary>
+	/// The values of Language.
+	/// </summary>
+	public enum LanguageType
+	{
+		JP = 0,
+		EN = 1,
+	}
+
 	private void ChangeLanguage()
 	{
 		// An unset key reads as 0, so Japanese is the default. Any nonzero value selects English.

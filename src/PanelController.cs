@@ -77,7 +77,7 @@ public class PanelController : MonoBehaviour {
                     // While a flip is playing, the sprite is left to ReverseAnime.
                     if (reverseAnime.animationNow == false)
                     {
-                        image.sprite = black;
+                        image.sprite = this.black;
                     }
 
                     oneFrameBeforePanelState = true;
@@ -92,7 +92,7 @@ public class PanelController : MonoBehaviour {
                 else
                 {
                     //ここが2回入るのはおかしい
-                    image.sprite = black;
+                    image.sprite = this.black;
                     oneFrameBeforePanelState = true;
                 }
             }

@@ -4,9 +4,7 @@ using Cross.Android;
 using Cross.Android.AlertDialog;
 using UnityEngine.UI;
 using Cross.WebService;
-using Cross.WebService.GameRank;
 using Cross.WebService.DbDataService;
-using Cross.WebService.DialogJsonObject;
 
 public class ServerDataDialogUGUI : ServerDataDialogBase
 {

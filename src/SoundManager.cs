@@ -16,6 +16,14 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public static SoundManager instance;
 
+    /// <summary>
+    /// Indexes of seClip.
+    /// </summary>
+    public enum SoundSE
+    {
+        GetItem = 3,
+    }
+
     public SoundManager prefab;
     readonly string bgmKey = "BGM";
     readonly string seKey = "SE";

@@ -12,6 +12,7 @@ public class TsumeStageData : MonoBehaviour
 	public static string[] stageDataEasy;
 	public static string[] stageDataNormal; 
 	public static string[] stageDataHard; 
+	public static string[] stageDataTutorial;
 	
 	public static int STAGE_MAX
 	{

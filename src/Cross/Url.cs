@@ -87,6 +87,14 @@ namespace Cross
 		public const string InsertOtherCommonHistory = Main + "/otherHistory/insertOtherCommonHistory";
 
 		/// <summary>
+		/// The referrer service's address for an action, such as "RegisterUser".
+		/// </summary>
+		public static string Referrer(string action)
+		{
+			return Main + "/referrer/" + action;
+		}
+
+		/// <summary>
 		/// Application name used as the path segment of the server base URL.
 		/// </summary>
 		public const string Application = "ReversiBeginnerWeb";

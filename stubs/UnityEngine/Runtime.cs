@@ -50,7 +50,11 @@ namespace UnityEngine
 		public static string version { get { return "1.0.0"; } }
 		public static string productName { get { return "Reversi"; } }
 		public static string bundleIdentifier { get { return "com.example.reversi"; } }
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		/// <summary>From the LANG setting: Japanese when it starts with "ja".</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja") ? SystemLanguage.Japanese : SystemLanguage.English; }
+		}
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
@@ -202,5 +206,29 @@ namespace UnityEngine
 			asset.name = Path.GetFileName(path);
 			return asset;
 		}
+	}
+}
+
+namespace UnityEngine
+{
+	/// <summary>Stand-in for the phone's Java side: every call is printed and answers an empty value.</summary>
+	public class AndroidJavaObject : IDisposable
+	{
+		readonly string className;
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public void Call(string methodName, params object[] args) { Log(methodName, args); }
+		public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Empty<T>(); }
+		public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
+		public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Empty<T>(); }
+		public T GetStatic<T>(string fieldName) { return Empty<T>(); }
+		public void Dispose() { }
+
+		void Log(string methodName, object[] args) { Debug.Log("Java " + className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
+		static T Empty<T>() { return typeof(T) == typeof(string) ? (T)(object)"" : default(T); }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
 	}
 }

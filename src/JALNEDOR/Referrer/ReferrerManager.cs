@@ -1,4 +1,5 @@
 using System;
+using Cross;
 using UnityEngine;
 using JALNEDOR.Json;
 

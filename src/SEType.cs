@@ -1,0 +1,7 @@
+/// <summary>
+/// Sound effects by SoundManager's index.
+/// </summary>
+public enum SEType
+{
+	Buy = 3,
+}

@@ -1,0 +1,19 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): an ad is always ready and watched to the end.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback { get; set; }
+	}
+
+	public static class Advertisement
+	{
+		public static bool IsReady() { return true; }
+		public static bool IsReady(string placementId) { return true; }
+		public static void Show(string placementId, ShowOptions options) { options?.resultCallback?.Invoke(ShowResult.Finished); }
+	}
+}
