@@ -20,9 +20,15 @@ public class Player
 
 	public Player(TextWriter output) { this.output = output; }
 
-	/// <summary>Loads the boot scene and runs a second of frames, so Main's load of Title lands.</summary>
+	/// <summary>The game-server stand-in, started with the game.</summary>
+	public Server.GameServer Server { get; private set; }
+
+	/// <summary>Starts the game-server stand-in and points the game's requests at it, loads the boot
+	/// scene and runs a second of frames, so Main's load of Title lands.</summary>
 	public void Boot()
 	{
+		Server = Server ?? new Server.GameServer();
+		Environment.SetEnvironmentVariable(WWW.BaseAddressVariable, Server.BaseAddress);
 		Engine.Reset();
 		Scenes.Install();
 		Engine.LoadScene(Scenes.BuildOrder[0]);

@@ -22,7 +22,9 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
+		player.Server?.Dispose();
 		Environment.SetEnvironmentVariable(Application.DataPathVariable, null);
+		Environment.SetEnvironmentVariable(WWW.BaseAddressVariable, null);
 		if (Directory.Exists(folder)) Directory.Delete(folder, true);
 	}
 }
