@@ -60,6 +60,7 @@ public class WebTests : GameTest
 	{
 		player.Boot();
 		RankingService.InsertRanking("alice", 3, 2, 7, 1, 0, 0, null, null);
+		player.Wait(0.1f);
 		RankingService.UpdateName("bob", null, null);
 		player.Wait(0.1f);
 		Ranking daily = Await<Ranking>(r => RankingService.LoadRankingDaily(r));
