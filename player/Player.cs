@@ -27,7 +27,7 @@ public class Player
 	/// scene and runs a second of frames, so Main's load of Title lands.</summary>
 	public void Boot()
 	{
-		Server = Server ?? new Server.GameServer();
+		Server = Server ?? new Server.GameServer(Path.Combine(Application.persistentDataPath, "server-store.json"));
 		Environment.SetEnvironmentVariable(WWW.BaseAddressVariable, Server.BaseAddress);
 		Engine.Reset();
 		Scenes.Install();
@@ -49,7 +49,7 @@ public class Player
 	/// <summary>Runs one typed command; false once the game has quit.</summary>
 	public bool Run(string line)
 	{
-		string[] words = Regex.Matches(line.Trim(), "\"[^\"]*\"|\\S+").Select(m => m.Value).ToArray();
+		string[] words = Regex.Matches(line.Trim(), "(?:\"[^\"]*\"|[^\\s\"])+").Select(m => m.Value).ToArray();
 		if (words.Length == 0 || words[0].StartsWith("#")) return !Quit;
 		try
 		{
@@ -137,6 +137,18 @@ public class Player
 		foreach (GameObject go in Active())
 			foreach (Text t in go.GetComponents<Text>())
 				if (t.enabled && !string.IsNullOrEmpty(t.text)) text.Append("  " + go.name + ": " + t.text.Replace("\n", " / ") + "\n");
+		GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
+		if (game != null && game.originalBoard != null)
+		{
+			text.Append("  board (X black, O white, * a legal move):\n");
+			for (int row = 0; row < 8; row++)
+			{
+				text.Append("    ");
+				for (int col = 0; col < 8; col++)
+					text.Append(game.originalBoard[row, col] == true ? 'X' : game.originalBoard[row, col] == false ? 'O' : game.putEnabled[row, col] ? '*' : '.');
+				text.Append("\n");
+			}
+		}
 		return text.ToString();
 	}
 }

@@ -1742,6 +1742,9 @@ public class GameController : MonoBehaviour
         // Cleared before OnPanelClicked, whose guard rejects moves while nowCoroutine is set.
         gameValue.nowCoroutine = false;
         thinkingMeter[gameValue.turn % 2].fillAmount = 0f;
+        // The search left its last position's counts in C_Black and C_White; OnPanelClicked logs
+        // the move by the live board's count.
+        CountReversi(originalBoard, true);
         OnPanelClicked(max.i);
     }
 
@@ -3058,13 +3061,14 @@ public class GameController : MonoBehaviour
 
     /// <summary>
     /// Runs a depth-3 evaluation of every legal move, fills eva_valusList for the hint buttons,
-    /// updates the situation text, then calls finishAction. With the option off it returns at once
-    /// and finishAction is not called.
+    /// updates the situation text, then calls finishAction. With the option off it calls
+    /// finishAction at once.
     /// </summary>
     void SituationPrint(Action finishAction)
     {
         if (!gameValue.situationPrint)
         {
+            if (finishAction != null) finishAction();
             return;
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's own web server (/ReversiBeginnerWeb/rest/...): one small HTTP listener on
 // 127.0.0.1 that answers every path the game posts to, from what was posted to it and from its data
-// file (data.json: the remote settings rows, presents, incentives, the ad table and dialogs).
+// file (data.json: the remote settings rows, presents, incentives, the ad table and dialogs). Users,
+// rankings, mini game rows and claimed presents are kept in a store file, when one is given.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,14 +25,24 @@ namespace Server
 		readonly List<JsonObject> rankings = new List<JsonObject>();
 		readonly List<JsonObject> miniGames = new List<JsonObject>();
 		readonly Dictionary<string, DateTime> claims = new Dictionary<string, DateTime>();
+		readonly string storeFile;
 		/// <summary>Every history row posted, with its path.</summary>
 		public readonly List<(string path, Dictionary<string, string> form)> History = new List<(string, Dictionary<string, string>)>();
 
 		public string BaseAddress { get; }
 
-		public GameServer(string dataFile = null)
+		public GameServer(string storeFile = null)
 		{
-			data = JsonNode.Parse(File.ReadAllText(dataFile ?? Path.Combine(AppContext.BaseDirectory, "Server", "data.json"))).AsObject();
+			data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Server", "data.json"))).AsObject();
+			this.storeFile = storeFile;
+			if (storeFile != null && File.Exists(storeFile))
+			{
+				JsonObject store = JsonNode.Parse(File.ReadAllText(storeFile)).AsObject();
+				users.AddRange(store["users"].AsArray().Select(u => u.DeepClone().AsObject()));
+				rankings.AddRange(store["rankings"].AsArray().Select(u => u.DeepClone().AsObject()));
+				miniGames.AddRange(store["miniGames"].AsArray().Select(u => u.DeepClone().AsObject()));
+				foreach (var claim in store["claims"].AsObject()) claims[claim.Key] = claim.Value.GetValue<DateTime>();
+			}
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -55,7 +66,17 @@ namespace Server
 				string path = context.Request.Url.AbsolutePath;
 				JsonNode answer = null;
 				if (path.StartsWith(Prefix))
-					lock (gate) answer = Answer(path.Substring(Prefix.Length), form);
+					lock (gate)
+					{
+						answer = Answer(path.Substring(Prefix.Length), form);
+						if (storeFile != null) File.WriteAllText(storeFile, new JsonObject
+						{
+							["users"] = new JsonArray(users.Select(u => u.DeepClone()).ToArray()),
+							["rankings"] = new JsonArray(rankings.Select(u => u.DeepClone()).ToArray()),
+							["miniGames"] = new JsonArray(miniGames.Select(u => u.DeepClone()).ToArray()),
+							["claims"] = new JsonObject(claims.Select(c => KeyValuePair.Create(c.Key, (JsonNode)c.Value))),
+						}.ToJsonString());
+					}
 				byte[] bytes = Encoding.UTF8.GetBytes(answer == null ? "{}" : answer.ToJsonString());
 				context.Response.StatusCode = answer == null ? 404 : 200;
 				context.Response.ContentType = "application/json; charset=utf-8";

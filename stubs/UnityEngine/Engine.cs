@@ -47,7 +47,15 @@ namespace UnityEngine
 
 		internal static bool IsAwake(Component c) { return awoken.Contains(c); }
 
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
 		static MethodInfo Find(Type type, string name, int args)
+		{
+			if (!methods.TryGetValue((type, name, args), out MethodInfo found)) methods[(type, name, args)] = found = Search(type, name, args);
+			return found;
+		}
+
+		static MethodInfo Search(Type type, string name, int args)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{

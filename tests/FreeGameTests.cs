@@ -1,0 +1,130 @@
+using UnityEngine;
+using Xunit;
+
+public class FreeGameTests : GameTest
+{
+	GameController StartGame(int black, int white)
+	{
+		PlayerPrefs.SetInt("isInitialized", 1);
+		PlayerPrefs.SetInt("isJapanese", 1);
+		PlayerPrefs.SetInt("blackPlayer", black);
+		PlayerPrefs.SetInt("whitePlayer", white);
+		player.Boot();
+		player.Run("call ButtonController.OnPlayButtonClicked");
+		player.Wait(1f);
+		Assert.Equal("Main", Application.loadedLevelName);
+		return Object.FindObjectOfType<GameController>();
+	}
+
+	/// <summary>Puts stones ("X" black, "O" white at row,col) on an empty board, black to move.</summary>
+	static void Position(GameController game, params (int row, int col, bool black)[] stones)
+	{
+		game.originalBoard = new bool?[8, 8];
+		foreach (var s in stones) game.originalBoard[s.row, s.col] = s.black;
+		game.gameValue.C_Black = System.Array.FindAll(stones, s => s.black).Length;
+		game.gameValue.C_White = stones.Length - game.gameValue.C_Black;
+		game.PutJudge(game.originalBoard, true);
+	}
+
+	void Tap(int index) { player.Run("call \"Panel (" + index + ")\".OnPanelClicked"); }
+
+	[Fact]
+	public void AHumanMoveFlipsAndHandsTheTurnOver()
+	{
+		GameController game = StartGame(0, 0);
+		Assert.True(game.putEnabled[2, 3]);
+		Assert.False(game.putEnabled[2, 2]);
+		Tap(2 * 8 + 3);
+		player.Wait(1f);
+		Assert.Equal(true, game.originalBoard[3, 3]);
+		Assert.Equal((4, 1), (game.gameValue.C_Black, game.gameValue.C_White));
+		Assert.Contains("MessageLabel: White's Turn", player.Show());
+		Assert.Contains("C_BlackLabel: :4", player.Show());
+		Assert.True(game.putEnabled[2, 2]); // white's moves are marked now
+	}
+
+	[Theory]
+	[InlineData(1)]
+	[InlineData(12)]
+	public void TheCpuReplies(int level)
+	{
+		GameController game = StartGame(0, level);
+		Tap(2 * 8 + 3);
+		player.Wait(8f);
+		Assert.Equal(6, game.gameValue.C_Black + game.gameValue.C_White);
+		Assert.Contains("MessageLabel: Black's Turn", player.Show());
+	}
+
+	[Fact]
+	public void ADeepCpuPlaysADeepCpuToTheEndWithTheSituationDisplayOff()
+	{
+		PlayerPrefs.SetInt("SituationPrint", 1);
+		GameController game = StartGame(9, 9);
+		for (int i = 0; i < 60 && !game.gameValue.isEnd; i++) player.Wait(5f);
+		Assert.True(game.gameValue.isEnd);
+		Assert.NotEqual("", game.gameEndText.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("Level9_Win") + PlayerPrefs.GetInt("Level9_Lose")); // CPU games keep no record
+	}
+
+	[Fact]
+	public void APassShowsSkipAndTheSameSideMovesAgain()
+	{
+		GameController game = StartGame(0, 0);
+		player.Wait(1f);
+		Position(game, (0, 0, true), (0, 1, false), (6, 0, false), (7, 0, true));
+		Tap(2);
+		player.Wait(0.5f);
+		Assert.Contains("MessageLabel: Skip!", player.Show());
+		player.Wait(2f);
+		Assert.Contains("MessageLabel: Black's Turn", player.Show());
+		Assert.True(game.putEnabled[5, 0]);
+	}
+
+	[Fact]
+	public void AWonGameEndsWithItsResultDialogAndRecord()
+	{
+		GameController game = StartGame(0, 1);
+		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
+		Tap(2);
+		player.Wait(2f);
+		Assert.True(game.gameValue.isEnd);
+		Assert.Equal("Black Win", game.gameEndText.text);
+		Assert.True(game.gameEndDialog.gameObject.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1_Win"));
+	}
+
+	[Fact]
+	public void UndoTakesBackTheMoveAndTheCpuReply()
+	{
+		GameController game = StartGame(0, 1);
+		Tap(2 * 8 + 3);
+		player.Wait(8f);
+		Tap(FirstLegal(game));
+		player.Wait(8f);
+		Assert.Equal(8, game.gameValue.C_Black + game.gameValue.C_White);
+		player.Run("call EscapeManeger.OnUndoButtonClicked");
+		player.Wait(4f);
+		Assert.Equal(6, game.gameValue.C_Black + game.gameValue.C_White);
+		Assert.True(game.gameValue.isUseUndo);
+		Assert.Contains("MessageLabel: Black's Turn", player.Show());
+	}
+
+	static int FirstLegal(GameController game)
+	{
+		for (int i = 0; i < 64; i++) if (game.putEnabled[i / 8, i % 8]) return i;
+		return -1;
+	}
+
+	[Fact]
+	public void AHintShowsTheMovesValuesAndCostsAHint()
+	{
+		SaveData.HitHaveKey = 2;
+		GameController game = StartGame(0, 1);
+		player.Wait(2f);
+		player.Run("call GameController.HintInput");
+		Assert.Equal(1, SaveData.HitHaveKey);
+		Assert.Contains("hintCountText: 1", player.Show());
+		for (int i = 0; i < 64; i++)
+			Assert.Equal(game.putEnabled[i / 8, i % 8], game.panels[i].valueNumberText.text != "");
+	}
+}
