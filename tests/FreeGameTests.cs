@@ -81,8 +81,9 @@ public class FreeGameTests : GameTest
 	}
 
 	[Fact]
-	public void AWonGameEndsWithItsResultDialogAndRecord()
+	public void AWonGameEndsWithItsResultDialogRecordAndTheRateDialogWhenDue()
 	{
+		PlayerPrefs.SetInt(GameController.AppRateCountSave, ServerKeyGet.RateDialogShowCount - 1);
 		GameController game = StartGame(0, 1);
 		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
 		Tap(2);
@@ -91,6 +92,8 @@ public class FreeGameTests : GameTest
 		Assert.Equal("Black Win", game.gameEndText.text);
 		Assert.True(game.gameEndDialog.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1_Win"));
+		var rateDialog = (GameObject)typeof(GameController).GetField("rateDialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(game);
+		Assert.True(rateDialog.activeSelf);
 	}
 
 	[Fact]
