@@ -56,12 +56,14 @@ public class Player
 			switch (words[0])
 			{
 				case "call": Call(words[1], words.Skip(2).ToArray()); Wait(FrameTime); break;
-				case "tap": Tap(Unquote(words[1])); break;
+				case "tap": Tap(Unquote(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
 				case "back": Input.PressKey(KeyCode.Escape); Wait(FrameTime); break;
+				case "pause": Engine.Broadcast("OnApplicationPause", true); break;
+				case "resume": Engine.Broadcast("OnApplicationPause", false); Wait(FrameTime); break;
 				case "wait": Wait(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "show": output.Write(Show()); break;
 				case "quit": Application.Quit(); break;
-				default: output.WriteLine("commands: call Type.Method [args] | call \"Object\".Method [args] | tap \"Object\" | back | wait [seconds] | show | quit"); break;
+				default: output.WriteLine("commands: call Type.Method [args] | call \"Object\".Method [args] | tap \"Object\" [n] | back | pause | resume | wait [seconds] | show | quit"); break;
 			}
 		}
 		catch (Exception ex) when (!(ex is OutOfMemoryException))
@@ -101,12 +103,14 @@ public class Player
 		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>A press and a release on an object: its pointer handlers, then its button's click.</summary>
-	void Tap(string name)
+	/// <summary>A press and a release on an object (the nth active one of that name): its pointer
+	/// handlers, then its button's click.</summary>
+	void Tap(string name, int nth)
 	{
-		GameObject go = Active().FirstOrDefault(g => g.name == name);
+		GameObject go = Active().Where(g => g.name == name).Skip(nth - 1).FirstOrDefault();
 		if (go == null) { output.WriteLine("! no active object " + name); return; }
-		var data = new PointerEventData();
+		var data = new PointerEventData { position = new Vector2(Screen.width / 2, Screen.height / 2) };
+		Input.mousePosition = data.position;
 		Input.PointerDown(0);
 		foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
 		Wait(FrameTime);

@@ -3236,11 +3236,11 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// The saved count is kept at 0 or above.
+    /// The count is kept at 0 or above.
     /// </summary>
     void HintFinish()
     {
-        hintCount -= 1;
+        if (hintCount > 0) hintCount -= 1;
         SaveData.HitHaveKey -= 1;
         if (SaveData.HitHaveKey < 0) SaveData.HitHaveKey = 0;
         PlayerPrefs.Save();

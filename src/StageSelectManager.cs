@@ -187,7 +187,7 @@ public class StageSelectManager : MonoBehaviour
 		{
 			for (int i = 0, max = stageNodeList.Count; i < max; i++)
 			{
-				if (null == stageNodeList[i])
+				if (null == stageNodeList[i] || stageNodeList[i].overFlg)
 					continue;
 
 				if (stageNodeList[i].transform.position.y > topObject.transform.position.y

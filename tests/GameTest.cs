@@ -19,6 +19,20 @@ public abstract class GameTest : IDisposable
 		player = new Player(log);
 	}
 
+	/// <summary>Boots past the first-run defaults (English), with these PlayerPrefs set first.</summary>
+	protected void Boot(params (string key, int value)[] prefs)
+	{
+		PlayerPrefs.SetInt("isInitialized", 1);
+		PlayerPrefs.SetInt("isJapanese", 1);
+		foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
+		player.Boot();
+	}
+
+	protected void Run(params string[] commands)
+	{
+		foreach (string command in commands) Assert.True(player.Run(command));
+	}
+
 	public void Dispose()
 	{
 		Engine.Reset();

@@ -198,7 +198,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				var prefab = new GameObject(Path.GetFileName(path));
+				var prefab = new GameObject(Path.GetFileName(path)) { asset = true };
 				Engine.objects.Remove(prefab);
 				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type) ?? prefab.AddComponent(type);
 			}
