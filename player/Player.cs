@@ -56,14 +56,14 @@ public class Player
 			switch (words[0])
 			{
 				case "call": Call(words[1], words.Skip(2).ToArray()); Wait(FrameTime); break;
-				case "tap": Tap(Unquote(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
+				case "tap": Tap(words[1]); break;
 				case "back": Input.PressKey(KeyCode.Escape); Wait(FrameTime); break;
 				case "pause": Engine.Broadcast("OnApplicationPause", true); break;
 				case "resume": Engine.Broadcast("OnApplicationPause", false); Wait(FrameTime); break;
 				case "wait": Wait(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "show": output.Write(Show()); break;
 				case "quit": Application.Quit(); break;
-				default: output.WriteLine("commands: call Type.Method [args] | call \"Object\".Method [args] | tap \"Object\" [n] | back | pause | resume | wait [seconds] | show | quit"); break;
+				default: output.WriteLine("commands: call Type.Method [args] | call \"Object\"[n].Method [args] | tap \"Object\" | back | pause | resume | wait [seconds] | show | quit"); break;
 			}
 		}
 		catch (Exception ex) when (!(ex is OutOfMemoryException))
@@ -75,13 +75,14 @@ public class Player
 
 	static string Unquote(string word) { return word.Trim('"'); }
 
-	/// <summary>Calls a handler as a button would: on a component of a type, or on an object by name.</summary>
+	/// <summary>Calls a handler as a button would: on a component of a type, or on an object by
+	/// name ("Name", or "Name"[n] for the nth active one of that name).</summary>
 	void Call(string target, string[] args)
 	{
 		int dot = target.LastIndexOf('.');
-		string owner = Unquote(target.Substring(0, dot)), method = target.Substring(dot + 1);
-		IEnumerable<Component> candidates = target.StartsWith("\"")
-			? Active().Where(g => g.name == owner).SelectMany(g => g.GetComponents<Component>())
+		string owner = target.Substring(0, dot), method = target.Substring(dot + 1);
+		IEnumerable<Component> candidates = owner.StartsWith("\"")
+			? Named(owner).SelectMany(g => g.GetComponents<Component>())
 			: Active().SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Name == owner);
 		foreach (Component c in candidates)
 			foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
@@ -96,6 +97,14 @@ public class Player
 		output.WriteLine("! no active " + owner + " with " + method + "(" + args.Length + " arguments)");
 	}
 
+	/// <summary>The active objects a reference names: "Name", or "Name"[n] for the nth of them.</summary>
+	static IEnumerable<GameObject> Named(string reference)
+	{
+		Match m = Regex.Match(reference, "^\"([^\"]*)\"(?:\\[(\\d+)\\])?$");
+		var named = Active().Where(g => g.name == m.Groups[1].Value);
+		return m.Groups[2].Success ? named.Skip(int.Parse(m.Groups[2].Value) - 1).Take(1) : named;
+	}
+
 	static object Convert(string text, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, text);
@@ -103,12 +112,11 @@ public class Player
 		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>A press and a release on an object (the nth active one of that name): its pointer
-	/// handlers, then its button's click.</summary>
-	void Tap(string name, int nth)
+	/// <summary>A press and a release on an object: its pointer handlers, then its button's click.</summary>
+	void Tap(string reference)
 	{
-		GameObject go = Active().Where(g => g.name == name).Skip(nth - 1).FirstOrDefault();
-		if (go == null) { output.WriteLine("! no active object " + name); return; }
+		GameObject go = Named(reference).FirstOrDefault();
+		if (go == null) { output.WriteLine("! no active object " + reference); return; }
 		var data = new PointerEventData { position = new Vector2(Screen.width / 2, Screen.height / 2) };
 		Input.mousePosition = data.position;
 		Input.PointerDown(0);

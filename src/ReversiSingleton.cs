@@ -112,8 +112,10 @@ public class ReversiSingleton : MonoBehaviour
                 gameSetupInfo.whitePlayer = 0;
             }
 
-            // Special stages stop here, so nowStageNum, useSetting and gameEndTurn keep whatever
-            // values they already had.
+            gameSetupInfo.nowStageNum = stageNum;
+
+            // Special stages stop here, so useSetting and gameEndTurn keep whatever values they
+            // already had.
             return;
         }
 

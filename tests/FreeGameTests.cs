@@ -16,17 +16,6 @@ public class FreeGameTests : GameTest
 		return Object.FindObjectOfType<GameController>();
 	}
 
-	/// <summary>Puts stones ("X" black, "O" white at row,col) on an empty board, black to move.</summary>
-	static void Position(GameController game, params (int row, int col, bool black)[] stones)
-	{
-		game.originalBoard = new bool?[8, 8];
-		foreach (var s in stones) game.originalBoard[s.row, s.col] = s.black;
-		game.gameValue.C_Black = System.Array.FindAll(stones, s => s.black).Length;
-		game.gameValue.C_White = stones.Length - game.gameValue.C_Black;
-		game.PutJudge(game.originalBoard, true);
-	}
-
-	void Tap(int index) { player.Run("call \"Panel (" + index + ")\".OnPanelClicked"); }
 
 	[Fact]
 	public void AHumanMoveFlipsAndHandsTheTurnOver()

@@ -33,6 +33,18 @@ public abstract class GameTest : IDisposable
 		foreach (string command in commands) Assert.True(player.Run(command));
 	}
 
+	/// <summary>Puts stones ("X" black, "O" white at row,col) on an empty board, black to move.</summary>
+	protected static void Position(GameController game, params (int row, int col, bool black)[] stones)
+	{
+		game.originalBoard = new bool?[8, 8];
+		foreach (var s in stones) game.originalBoard[s.row, s.col] = s.black;
+		game.gameValue.C_Black = System.Array.FindAll(stones, s => s.black).Length;
+		game.gameValue.C_White = stones.Length - game.gameValue.C_Black;
+		game.PutJudge(game.originalBoard, true);
+	}
+
+	protected void Tap(int index) { Run("call \"Panel (" + index + ")\".OnPanelClicked"); }
+
 	public void Dispose()
 	{
 		Engine.Reset();

@@ -49,7 +49,7 @@ public class PuzzleTests : GameTest
 		StageNode[] nodes = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(Engine.Objects, g => g.GetComponent<StageNode>()), n => n != null && n.gameObject.activeInHierarchy));
 		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(nodes, n => ((Component)typeof(StageNode).GetField("starIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(n)).gameObject.activeSelf));
 		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(nodes, n => ((Component)typeof(StageNode).GetField("cover", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(n)).gameObject.activeSelf));
-		Run("tap StartButton 2", "wait 1");
+		Run("tap \"StartButton\"[2]", "wait 1");
 		Assert.Equal("Main", Application.loadedLevelName);
 		Assert.Contains("tsumeStageNumText: 2 move / Stage 2", player.Show());
 		Assert.Equal(SaveData.LifeMax - 1, SaveData.Life);
@@ -62,7 +62,7 @@ public class PuzzleTests : GameTest
 		SaveData.Life = 0;
 		SaveData.LifeUseTime = System.DateTime.Now.ToString();
 		OpenStageSelect();
-		Run("tap StartButton 1", "wait 1");
+		Run("tap \"StartButton\"[1]", "wait 1");
 		Assert.Equal("TsumeStageSelect", Application.loadedLevelName);
 		Assert.Contains("NoLifeMessage: No lives left", player.Show());
 	}
@@ -72,7 +72,7 @@ public class PuzzleTests : GameTest
 	{
 		Boot();
 		OpenStageSelect();
-		Run("tap StartButton 1", "wait 1", "call \"Panel (0)\".OnPanelClicked", "wait 4");
+		Run("tap \"StartButton\"[1]", "wait 1", "call \"Panel (0)\".OnPanelClicked", "wait 4");
 		Assert.Contains("resultStageText: FAILURE", player.Show());
 		Assert.Equal(SaveData.LifeMax - 1, SaveData.Life);
 		Run("call GameController.TsumeStageRetry", "wait 1", "call \"Panel (61)\".OnPanelClicked", "wait 3", "call \"Panel (0)\".OnPanelClicked", "wait 3");
@@ -91,7 +91,7 @@ public class PuzzleTests : GameTest
 	{
 		Boot();
 		OpenStageSelect();
-		Run("tap StartButton 1", "wait 1");
+		Run("tap \"StartButton\"[1]", "wait 1");
 		SaveData.Life = 0;
 		Run("call GameController.TsumeStageNext", "wait 1");
 		Assert.Contains("NoLifeMessage: No lives left", player.Show());
@@ -104,7 +104,7 @@ public class PuzzleTests : GameTest
 		Boot();
 		SaveData.Diamond = 30;
 		OpenStageSelect();
-		Run("tap StartButton 1", "wait 2", "call GameController.HintButton", "call \"HintExchange\".DiamondExchange", "wait 2");
+		Run("tap \"StartButton\"[1]", "wait 2", "call GameController.HintButton", "call \"HintExchange\".DiamondExchange", "wait 2");
 		Assert.Equal(20, SaveData.Diamond);
 		Assert.Contains("hintCountText: 0", player.Show());
 		Assert.Equal(1, SaveData.AnswerStageLoad(1));
