@@ -20,8 +20,8 @@ public class Player
 
 	public Player(TextWriter output) { this.output = output; }
 
-	/// <summary>The game-server stand-in, started with the game.</summary>
-	public Server.GameServer Server { get; private set; }
+	/// <summary>The game-server stand-in, started with the game unless one is given.</summary>
+	public Server.GameServer Server { get; set; }
 
 	/// <summary>Starts the game-server stand-in and points the game's requests at it, loads the boot
 	/// scene and runs a second of frames, so Main's load of Title lands.</summary>
@@ -81,7 +81,7 @@ public class Player
 	{
 		int dot = target.LastIndexOf('.');
 		string owner = target.Substring(0, dot), method = target.Substring(dot + 1);
-		IEnumerable<Component> candidates = owner.StartsWith("\"")
+		IEnumerable<Component> candidates = owner.StartsWith("\"") || owner.EndsWith("]")
 			? Named(owner).SelectMany(g => g.GetComponents<Component>())
 			: Active().SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Name == owner);
 		foreach (Component c in candidates)
@@ -100,7 +100,7 @@ public class Player
 	/// <summary>The active objects a reference names: "Name", or "Name"[n] for the nth of them.</summary>
 	static IEnumerable<GameObject> Named(string reference)
 	{
-		Match m = Regex.Match(reference, "^\"([^\"]*)\"(?:\\[(\\d+)\\])?$");
+		Match m = Regex.Match(reference, "^\"?([^\"\\[]*)\"?(?:\\[(\\d+)\\])?$");
 		var named = Active().Where(g => g.name == m.Groups[1].Value);
 		return m.Groups[2].Success ? named.Skip(int.Parse(m.Groups[2].Value) - 1).Take(1) : named;
 	}
@@ -142,13 +142,15 @@ public class Player
 			foreach (GameObject g in Tree(child.gameObject)) yield return g;
 	}
 
-	/// <summary>The scene's name and every active Text.</summary>
+	/// <summary>The scene's name, every active Text and Toggle, and the board of a game.</summary>
 	public string Show()
 	{
 		var text = new StringBuilder("scene: " + Application.loadedLevelName + "\n");
 		foreach (GameObject go in Active())
 			foreach (Text t in go.GetComponents<Text>())
 				if (t.enabled && !string.IsNullOrEmpty(t.text)) text.Append("  " + go.name + ": " + t.text.Replace("\n", " / ") + "\n");
+		foreach (GameObject go in Active())
+			foreach (Toggle t in go.GetComponents<Toggle>()) text.Append("  [" + (t.isOn ? "x" : " ") + "] " + go.name + "\n");
 		GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
 		if (game != null && game.originalBoard != null)
 		{

@@ -3898,6 +3898,14 @@ public class GameController : MonoBehaviour
                 recordValue = PlayerPrefs.GetInt(recordKey, 0);
                 recordValue = recordValue + 1;
                 PlayerPrefs.SetInt(recordKey, recordValue);
+                // The achievements count the same games against the CPU.
+                if (highest >= 1)
+                {
+                    if (isWin.Value) AchiveManager.SetWinCount(highest, AchiveManager.GetWinCount(highest) + 1);
+                    else if (recordKey.EndsWith("_Lose")) AchiveManager.SetLoseCount(highest, AchiveManager.GetLoseCount(highest) + 1);
+                    achiveManager.BattleCount++;
+                    if (clear) achiveManager.PerfectCount++;
+                }
                 PlayerPrefs.Save();
             }
 

@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable(Application.DataPathVariable, folder);
 		PlayerPrefs.DeleteAll();
 		player = new Player(log);
+		Debug.Output = log.WriteLine;
 	}
 
 	/// <summary>Boots past the first-run defaults (English), with these PlayerPrefs set first.</summary>
@@ -48,6 +49,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
+		Debug.Output = Console.WriteLine;
 		player.Server?.Dispose();
 		Environment.SetEnvironmentVariable(Application.DataPathVariable, null);
 		Environment.SetEnvironmentVariable(WWW.BaseAddressVariable, null);

@@ -31,9 +31,9 @@ namespace Server
 
 		public string BaseAddress { get; }
 
-		public GameServer(string storeFile = null)
+		public GameServer(string storeFile = null, string dataFile = null)
 		{
-			data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Server", "data.json"))).AsObject();
+			data = JsonNode.Parse(File.ReadAllText(dataFile ?? Path.Combine(AppContext.BaseDirectory, "Server", "data.json"))).AsObject();
 			this.storeFile = storeFile;
 			if (storeFile != null && File.Exists(storeFile))
 			{

@@ -70,7 +70,7 @@ namespace UnityEngine
 			return Engine.pendingAsync;
 		}
 		/// <summary>Nothing is opened here: the address is printed.</summary>
-		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
+		public static void OpenURL(string url) { Debug.Output("OpenURL: " + url); }
 		public static void Quit()
 		{
 			Engine.Broadcast("OnApplicationQuit");

@@ -79,17 +79,37 @@ namespace UnityEngine.UI
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 	}
-	public class ToggleGroup : UIBehaviour { }
-	public class Toggle : Selectable
+	/// <summary>At most one of its toggles is on.</summary>
+	public class ToggleGroup : UIBehaviour
+	{
+		internal readonly List<Toggle> toggles = new List<Toggle>();
+	}
+	/// <summary>A click flips it; in a group, a click turns it on and the others off.</summary>
+	public class Toggle : Selectable, IPointerClickHandler
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		bool on;
-		public ToggleGroup group { get; set; }
+		ToggleGroup inGroup;
 		public ToggleEvent onValueChanged { get; } = new ToggleEvent();
+		public ToggleGroup group
+		{
+			get { return inGroup; }
+			set { inGroup?.toggles.Remove(this); inGroup = value; value?.toggles.Add(this); }
+		}
 		public bool isOn
 		{
 			get { return on; }
-			set { if (on != value) { on = value; onValueChanged.Invoke(value); } }
+			set
+			{
+				if (on == value) return;
+				on = value;
+				if (value && inGroup != null) foreach (Toggle other in inGroup.toggles.ToArray()) if (other != this) other.isOn = false;
+				onValueChanged.Invoke(value);
+			}
+		}
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			if (interactable) isOn = inGroup != null || !on;
 		}
 	}
 	public class InputField : Selectable
