@@ -3901,7 +3901,12 @@ public class GameController : MonoBehaviour
                 // The achievements count the same games against the CPU.
                 if (highest >= 1)
                 {
-                    if (isWin.Value) AchiveManager.SetWinCount(highest, AchiveManager.GetWinCount(highest) + 1);
+                    if (isWin.Value)
+                    {
+                        AchiveManager.SetWinCount(highest, AchiveManager.GetWinCount(highest) + 1);
+                        // Each win against the CPU counts in the ranking lists.
+                        RankingManager.UpdateRankingScore(1, highest);
+                    }
                     else if (recordKey.EndsWith("_Lose")) AchiveManager.SetLoseCount(highest, AchiveManager.GetLoseCount(highest) + 1);
                     achiveManager.BattleCount++;
                     if (clear) achiveManager.PerfectCount++;

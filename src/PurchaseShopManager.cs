@@ -71,6 +71,20 @@ public class PurchaseShopManager : MonoBehaviour
 	//購入開始
 	public void Purchase(BillingProductId bpID)
 	{
+		// The store answers whether it was paid; only a paid product's diamonds are credited.
+		Billing.Store.Purchase(bpID.ToString(), (bool paid) =>
+		{
+			if (paid)
+			{
+				SaveData.Diamond += GetArray[(int)bpID];
+				PlayerPrefs.Save();
+				SuccessAction();
+			}
+			else
+			{
+				FailedAction();
+			}
+		});
 	}
 
 	public void SuccessAction()

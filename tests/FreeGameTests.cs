@@ -110,12 +110,12 @@ public class FreeGameTests : GameTest
 	[Fact]
 	public void AHintShowsTheMovesValuesAndCostsAHint()
 	{
-		SaveData.HitHaveKey = 2;
+		SaveData.HitHaveKey = 10; // the title turns 1 to 9 old hints into diamonds
 		GameController game = StartGame(0, 1);
 		player.Wait(2f);
+		Assert.Contains("hintCountText: MAX", player.Show());
 		player.Run("call GameController.HintInput");
-		Assert.Equal(1, SaveData.HitHaveKey);
-		Assert.Contains("hintCountText: 1", player.Show());
+		Assert.Equal(9, SaveData.HitHaveKey);
 		for (int i = 0; i < 64; i++)
 			Assert.Equal(game.putEnabled[i / 8, i % 8], game.panels[i].valueNumberText.text != "");
 	}

@@ -62,15 +62,18 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<Reward> OnAdRewarded;
 		public void LoadAd(AdRequest request, string adUnitId) { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); }
 		public bool IsLoaded() { return loaded; }
-		/// <summary>Plays to the end: opening, started, rewarded, closed.</summary>
+		/// <summary>Plays to the end: opening, started, rewarded, closed. The video covers the app,
+		/// which pauses meanwhile, as on the phone.</summary>
 		public void Show()
 		{
 			if (!loaded) return;
 			loaded = false;
+			UnityEngine.Engine.Broadcast("OnApplicationPause", true);
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
 			OnAdStarted?.Invoke(this, EventArgs.Empty);
 			OnAdRewarded?.Invoke(this, new Reward());
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
+			UnityEngine.Engine.Broadcast("OnApplicationPause", false);
 		}
 	}
 }

@@ -207,7 +207,8 @@ namespace Server
 			{
 				var copy = p.DeepClone().AsObject();
 				copy["userId"] = device;
-				copy["presentGetTime"] = claimed ? claims[device + "/" + p["id"]].ToString("yyyy-MM-dd HH:mm:ss") : "";
+				// An unclaimed present carries its own date, as the game parses one either way.
+				copy["presentGetTime"] = claimed ? claims[device + "/" + p["id"]].ToString("yyyy-MM-dd HH:mm:ss") : (string)p["insertDatetime"];
 				return copy;
 			}
 			var presents = data["presents"].AsArray();
