@@ -123,7 +123,6 @@ public class Player
 		foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
 		Wait(FrameTime);
 		Input.PointerUp(0);
-		foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
 		foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
 		Button button = go.GetComponent<Button>();
 		if (button != null && button.interactable) button.onClick.Invoke();

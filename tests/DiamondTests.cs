@@ -123,12 +123,7 @@ public class DiamondTests : GameTest
 	[Fact]
 	public void TheRankingRegistersANameListsTheRowAndRenamesIt()
 	{
-		Boot(("whitePlayer", 3));
-		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
-		GameController game = Object.FindObjectOfType<GameController>();
-		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
-		Tap(2);
-		Run("wait 2");
+		WinFreeGame(3);
 		Assert.Equal(1, RankingManager.RankingDailyLoad(3)); // the win counts for the lists
 		Run("call ButtonController.OnTitleButtonClicked", "wait 1", "call ButtonController.OnRankingButtonClicked", "wait 1");
 		Assert.Contains("RegisterMessage: Register your name", player.Show());

@@ -44,6 +44,18 @@ public abstract class GameTest : IDisposable
 		game.PutJudge(game.originalBoard, true);
 	}
 
+	/// <summary>Starts a free game against a CPU level and wins it with the first move.</summary>
+	protected GameController WinFreeGame(int level)
+	{
+		Boot(("whitePlayer", level));
+		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
+		GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
+		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
+		Tap(2);
+		Run("wait 2");
+		return game;
+	}
+
 	protected void Tap(int index) { Run("call \"Panel (" + index + ")\".OnPanelClicked"); }
 
 	public void Dispose()

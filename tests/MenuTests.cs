@@ -99,12 +99,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheRecordAndTheAchievementsShowTheGamesPlayedAndTheRecordResets()
 	{
-		Boot(("whitePlayer", 2));
-		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
-		GameController game = Object.FindObjectOfType<GameController>();
-		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
-		Tap(2);
-		Run("wait 2", "call EscapeManeger.OnExitButtonClicked", "wait 1", "call ButtonController.OnRecordButtonClicked", "wait 1");
+		WinFreeGame(2);
+		Run("call EscapeManeger.OnExitButtonClicked", "wait 1", "call ButtonController.OnRecordButtonClicked", "wait 1");
 		Assert.Contains("Cell 2-1: 1", player.Show()); // level 2: one win
 		Assert.Contains("Cell 17-1: 1", player.Show());
 		Run("call ButtonController.OnTitleButtonClicked", "wait 1", "call ButtonController.OnAchieveButtonClicked", "wait 1");

@@ -23,28 +23,16 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.FirstOrDefault(r => r.owner == this && r.Runs(routine))?.Stop(); }
-		public void StopCoroutine(string methodName) { foreach (Coroutine r in Engine.coroutines.Where(r => r.owner == this && r.method == methodName).ToArray()) r.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine r in Engine.coroutines.Where(r => r.owner == this).ToArray()) r.Stop(); }
 
-		public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time, -1)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Later(methodName, time, repeatRate)); }
-		public void CancelInvoke() { foreach (Coroutine r in Engine.coroutines.Where(r => r.owner == this && r.invoke != null).ToArray()) r.Stop(); }
-		public void CancelInvoke(string methodName) { foreach (Coroutine r in Engine.coroutines.Where(r => r.owner == this && r.invoke == methodName).ToArray()) r.Stop(); }
-		public bool IsInvoking(string methodName) { return Engine.coroutines.Any(r => r.owner == this && r.invoke == methodName); }
+		public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time)); }
 
-		IEnumerator Later(string methodName, float time, float repeat)
+		IEnumerator Later(string methodName, float time)
 		{
-			Engine.coroutines.Last().invoke = methodName;
 			yield return new WaitForSeconds(time);
-			do
-			{
-				Engine.Message(this, methodName);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
+			Engine.Message(this, methodName);
 		}
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -53,7 +41,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -66,7 +53,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal string invoke, method;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waiting;
 		float until;
@@ -76,10 +62,8 @@ namespace UnityEngine
 		{
 			this.owner = owner;
 			stack.Push(routine);
-			method = routine?.GetType().Name.Split('>')[0].TrimStart('<');
 		}
 
-		internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
 		internal void Stop() { done = true; Engine.coroutines.Remove(this); }
 
 		bool Waiting()

@@ -18,7 +18,6 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
-		internal static readonly List<(float, Object)> delayedDestroys = new List<(float, Object)>();
 		static readonly HashSet<Component> awoken = new HashSet<Component>();
 		static readonly HashSet<Component> started = new HashSet<Component>();
 		static readonly List<Component> pendingAwake = new List<Component>();
@@ -37,7 +36,7 @@ namespace UnityEngine
 				go.destroyed = true;
 				foreach (Component c in go.components) c.destroyed = true;
 			}
-			objects.Clear(); destroyQueue.Clear(); delayedDestroys.Clear(); awoken.Clear(); started.Clear();
+			objects.Clear(); destroyQueue.Clear(); awoken.Clear(); started.Clear();
 			pendingAwake.Clear(); coroutines.Clear(); loading = false; pendingScene = null; pendingAsync = null;
 			QuitRequested = false; LoadedScene = ""; Time.Reset(); Input.Reset();
 		}
@@ -229,7 +228,6 @@ namespace UnityEngine
 			ForEachActive(c => Message(c, "Update"));
 			foreach (Coroutine r in coroutines.ToArray()) if (coroutines.Contains(r)) r.Step();
 			ForEachActive(c => Message(c, "LateUpdate"));
-			foreach (var d in delayedDestroys.Where(d => d.Item1 <= Time.time).ToArray()) { delayedDestroys.Remove(d); destroyQueue.Add(d.Item2); }
 			foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
 			destroyQueue.Clear();
 			if (pendingAsync != null && pendingAsync.allowSceneActivation)

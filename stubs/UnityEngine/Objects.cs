@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		/// <summary>Takes effect at the end of the frame, as in Unity.</summary>
 		public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
-		public static void Destroy(Object obj, float t) { if (obj) Engine.delayedDestroys.Add((Time.time + t, obj)); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -152,7 +151,6 @@ namespace UnityEngine
 				if (Engine.IsAwake(this) && gameObject.activeInHierarchy) Engine.Message(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -162,10 +160,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
-		public Vector3 localEulerAngles { get; set; }
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
-		public Quaternion localRotation { get; set; }
-		public Quaternion rotation { get; set; }
+		public Vector3 eulerAngles { get; set; }
 		public Vector3 position
 		{
 			get { return parent == null ? localPosition : parent.position + localPosition; }
@@ -176,9 +171,6 @@ namespace UnityEngine
 		public Transform root { get { return parent == null ? this : parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parent == null ? 0 : parent.children.IndexOf(this); }
-		public void SetAsLastSibling() { if (parent != null) { parent.children.Remove(this); parent.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parent != null) { parent.children.Remove(this); parent.children.Insert(0, this); } }
 
 		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
@@ -209,10 +201,6 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta { get; set; }
-		public Vector2 anchoredPosition { get; set; }
-		public Vector2 anchorMin { get; set; }
-		public Vector2 anchorMax { get; set; }
-		public Vector2 pivot { get; set; }
 		public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
 	}
 }

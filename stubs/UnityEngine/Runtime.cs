@@ -13,14 +13,13 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get; private set; }
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt; unscaledTime += dt;
-			deltaTime = dt * timeScale; time += deltaTime; frameCount++;
+			unscaledDeltaTime = deltaTime = dt;
+			unscaledTime += dt;
+			time += dt;
 		}
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; }
 	}
 
 	public static class Debug
@@ -55,11 +54,7 @@ namespace UnityEngine
 		{
 			get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja") ? SystemLanguage.Japanese : SystemLanguage.English; }
 		}
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get { return Engine.LoadedScene; } }
-		public static int loadedLevel { get { return Engine.Scenes.IndexOf(Engine.LoadedScene); } }
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneName(index)); }
@@ -79,7 +74,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor }
 	public enum SystemLanguage { Japanese, English, Chinese, Korean, Unknown }
 
 	public static class PlayerPrefs
@@ -109,13 +103,9 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
@@ -129,19 +119,18 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-		static readonly HashSet<int> buttonDown = new HashSet<int>(), buttonUp = new HashSet<int>(), buttonHeld = new HashSet<int>();
+		static readonly HashSet<int> buttonDown = new HashSet<int>(), buttonUp = new HashSet<int>();
 		public static Vector3 mousePosition { get; set; }
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return buttonDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return buttonUp.Contains(button); }
-		public static bool GetMouseButton(int button) { return buttonHeld.Contains(button); }
 
 		public static void PressKey(KeyCode key) { down.Add(key); }
-		public static void PointerDown(int button) { buttonDown.Add(button); buttonHeld.Add(button); }
-		public static void PointerUp(int button) { buttonUp.Add(button); buttonHeld.Remove(button); }
+		public static void PointerDown(int button) { buttonDown.Add(button); }
+		public static void PointerUp(int button) { buttonUp.Add(button); }
 		internal static void EndFrame() { down.Clear(); buttonDown.Clear(); buttonUp.Clear(); }
-		internal static void Reset() { EndFrame(); buttonHeld.Clear(); mousePosition = Vector3.zero; }
+		internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
 	}
 
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
@@ -150,7 +139,6 @@ namespace UnityEngine
 		public static int width { get; set; } = 1080;
 		public static int height { get; set; } = 1920;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-		public static int sleepTimeout { get; set; }
 	}
 
 	public static class SystemInfo
@@ -173,19 +161,7 @@ namespace UnityEngine
 	{
 		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static int Min(int a, int b) { return Math.Min(a, b); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Clamp(float v, float min, float max) { return Math.Clamp(v, min, max); }
-		public static int Clamp(int v, int min, int max) { return Math.Clamp(v, min, max); }
 		public static float Clamp01(float v) { return Math.Clamp(v, 0f, 1f); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
-		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
-		public static int RoundToInt(float v) { return (int)Math.Round(v); }
-		public static float Sin(float v) { return (float)Math.Sin(v); }
-		public const float PI = (float)Math.PI;
 	}
 
 	/// <summary>Assets are not here: every load answers a blank placeholder of the asked type, outside

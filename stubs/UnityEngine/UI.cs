@@ -30,7 +30,6 @@ namespace UnityEngine.EventSystems
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public class UIBehaviour : MonoBehaviour { }
 }
@@ -56,7 +55,6 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 	}
 	public class MaskableGraphic : Graphic { }
@@ -117,7 +115,6 @@ namespace UnityEngine.UI
 		public class OnChangeEvent : UnityEvent<string> { }
 		string value = "";
 		public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
-		public OnChangeEvent onEndEdit { get; } = new OnChangeEvent();
 		public string text
 		{
 			get { return value; }
