@@ -153,12 +153,12 @@ public class Player
 		GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
 		if (game != null && game.originalBoard != null)
 		{
-			text.Append("  board (X black, O white, * a legal move):\n");
+			text.Append("  board (X black, O white, * a legal move's marker):\n");
 			for (int row = 0; row < 8; row++)
 			{
 				text.Append("    ");
 				for (int col = 0; col < 8; col++)
-					text.Append(game.originalBoard[row, col] == true ? 'X' : game.originalBoard[row, col] == false ? 'O' : game.putEnabled[row, col] ? '*' : '.');
+					text.Append(game.originalBoard[row, col] == true ? 'X' : game.originalBoard[row, col] == false ? 'O' : game.panels[row * 8 + col].putEnable.color.a > 0 ? '*' : '.');
 				text.Append("\n");
 			}
 		}

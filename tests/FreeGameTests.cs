@@ -32,6 +32,16 @@ public class FreeGameTests : GameTest
 		Assert.True(game.putEnabled[2, 2]); // white's moves are marked now
 	}
 
+	[Fact]
+	public void TheLegalMoveMarkersFollowTheSettingForTheSideToMove()
+	{
+		StartGame(0, 0);
+		Assert.Contains("...*....", player.Show());
+		PlayerPrefs.SetInt("humanValidMove", 1);
+		Run("call SceneChanger.SceneChangeStart Main", "wait 1");
+		Assert.DoesNotContain("*", player.Show().Split("marker):")[1]);
+	}
+
 	[Theory]
 	[InlineData(1)]
 	[InlineData(12)]
