@@ -3,20 +3,6 @@ using Xunit;
 
 public class FreeGameTests : GameTest
 {
-	GameController StartGame(int black, int white)
-	{
-		PlayerPrefs.SetInt("isInitialized", 1);
-		PlayerPrefs.SetInt("isJapanese", 1);
-		PlayerPrefs.SetInt("blackPlayer", black);
-		PlayerPrefs.SetInt("whitePlayer", white);
-		player.Boot();
-		player.Run("call ButtonController.OnPlayButtonClicked");
-		player.Wait(1f);
-		Assert.Equal("Main", Application.loadedLevelName);
-		return Object.FindObjectOfType<GameController>();
-	}
-
-
 	[Fact]
 	public void AHumanMoveFlipsAndHandsTheTurnOver()
 	{
@@ -83,10 +69,7 @@ public class FreeGameTests : GameTest
 	public void AWonGameEndsWithItsResultDialogRecordAndTheRateDialogWhenDue()
 	{
 		PlayerPrefs.SetInt(GameController.AppRateCountSave, ServerKeyGet.RateDialogShowCount - 1);
-		GameController game = StartGame(0, 1);
-		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
-		Tap(2);
-		player.Wait(2f);
+		GameController game = WinFreeGame(1);
 		Assert.True(game.gameValue.isEnd);
 		Assert.Equal("Black Win", game.gameEndText.text);
 		Assert.True(game.gameEndDialog.gameObject.activeSelf);

@@ -44,12 +44,19 @@ public abstract class GameTest : IDisposable
 		game.PutJudge(game.originalBoard, true);
 	}
 
+	/// <summary>Boots and starts a free game with these seats (0 a human, else a CPU level).</summary>
+	protected GameController StartGame(int black, int white)
+	{
+		Boot(("blackPlayer", black), ("whitePlayer", white));
+		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
+		Assert.Equal("Main", Application.loadedLevelName);
+		return UnityEngine.Object.FindObjectOfType<GameController>();
+	}
+
 	/// <summary>Starts a free game against a CPU level and wins it with the first move.</summary>
 	protected GameController WinFreeGame(int level)
 	{
-		Boot(("whitePlayer", level));
-		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
-		GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
+		GameController game = StartGame(0, level);
 		Position(game, (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
 		Tap(2);
 		Run("wait 2");
