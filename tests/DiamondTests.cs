@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -46,12 +47,13 @@ public class DiamondTests : GameTest
 	}
 
 	[Fact]
-	public void AnInterstitialShowsAfterAGame()
+	public void EachInterstitialsResultComesBackFromTheAdLibraryByItsOwnId()
 	{
 		Boot();
-		bool? shown = null;
-		MainManager.ShowInterstitial(r => shown = r);
-		Assert.True(shown);
+		var shown = new List<string>();
+		MainManager.ShowInterstitial(r => shown.Add("Interstitial " + r));
+		MainManager.ShowInterstitialStage(r => shown.Add("InterstitialStage " + r));
+		Assert.Equal(new[] { "Interstitial True", "InterstitialStage True" }, shown);
 	}
 
 	[Fact]

@@ -74,6 +74,7 @@ public class FreeGameTests : GameTest
 		Assert.Equal("Black Win", game.gameEndText.text);
 		Assert.True(game.gameEndDialog.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1_Win"));
+		Assert.Contains("AdController.show(Interstitial, 2)", log.ToString()); // the free game's placement and its row's network
 		var rateDialog = (GameObject)typeof(GameController).GetField("rateDialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(game);
 		Assert.True(rateDialog.activeSelf);
 	}

@@ -74,6 +74,7 @@ public class PuzzleTests : GameTest
 		OpenStageSelect();
 		Run("tap \"StartButton\"[1]", "wait 1", "call \"Panel (0)\".OnPanelClicked", "wait 4");
 		Assert.Contains("resultStageText: FAILURE", player.Show());
+		Assert.Contains("AdController.show(InterstitialStage2Te, 4)", log.ToString()); // a two-move stage's placement and its row's network
 		Assert.Equal(SaveData.LifeMax - 1, SaveData.Life);
 		Run("call GameController.TsumeStageRetry", "wait 1", "call \"Panel (61)\".OnPanelClicked", "wait 3", "call \"Panel (0)\".OnPanelClicked", "wait 3");
 		string shown = player.Show();

@@ -194,7 +194,11 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 		public void Call(string methodName, params object[] args) { Log(methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Empty<T>(); }
-		public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
+		public void CallStatic(string methodName, params object[] args)
+		{
+			Log(methodName, args);
+			if (className == AdLibrary.ClassName) AdLibrary.Call(methodName, args);
+		}
 		public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Empty<T>(); }
 		public T GetStatic<T>(string fieldName) { return Empty<T>(); }
 		public void Dispose() { }

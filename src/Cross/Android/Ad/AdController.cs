@@ -96,18 +96,12 @@ namespace Cross.Android.Ad
 			});
 		}
 
-		/// <summary>The phone's library reports each step back as AdManager would pass it on.</summary>
+		/// <summary>The phone's library reports each step back through AdManager's receivers, by this id.</summary>
 		private void Call(string method, params object[] args)
 		{
 			using (AndroidJavaClass jc = new AndroidJavaClass(ClassName))
 			{
 				jc.CallStatic(method, id, args.Length > 0 ? args[0] : null);
-			}
-			switch (method)
-			{
-				case "load": OnLoadStart(); OnLoadSuccess(); break;
-				case "show": OnShowStart(); OnShowSuccess(); break;
-				case "close": OnCloseStart(); OnCloseSuccess(); break;
 			}
 		}
 
