@@ -231,13 +231,13 @@ public class FeedBackManager : MonoBehaviour
         string str = string.Empty;
         List<string> list = new List<string>();
         list = PopupList;
-        // Finds the description by matching the toggle labels with the current language list, so
-        // the toggle text must equal the list entries exactly; if none match, the body begins
-        // empty.
+        // Finds the selected topic's description by matching its toggle label with the current
+        // language list, so the toggle text must equal the list entries exactly; if none match,
+        // the body begins empty.
         for (int i = 0, len = list.Count; i < len; i++)
         {
             if (list[i] == null) continue;
-            if (list[i] == toggleText[i].text)
+            if (list[i] == toggleText[nowSelectToggleIndex].text)
             {
                 str = Description[i];
                 break;

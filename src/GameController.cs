@@ -3061,17 +3061,10 @@ public class GameController : MonoBehaviour
 
     /// <summary>
     /// Runs a depth-3 evaluation of every legal move, fills eva_valusList for the hint buttons,
-    /// updates the situation text, then calls finishAction. With the option off it calls
-    /// finishAction at once.
+    /// updates the situation text, then calls finishAction. The option only hides the text.
     /// </summary>
     void SituationPrint(Action finishAction)
     {
-        if (!gameValue.situationPrint)
-        {
-            if (finishAction != null) finishAction();
-            return;
-        }
-
         CopyOriginalBoard();
 
         // Blocks taps, undo and hints until the search callback clears it.
@@ -3911,6 +3904,8 @@ public class GameController : MonoBehaviour
                     achiveManager.BattleCount++;
                     if (clear) achiveManager.PerfectCount++;
                 }
+                // Level 0 counts the games won between two humans.
+                else if (gameValue.blackPlayer == 0 && gameValue.whitePlayer == 0 && result != 2) AchiveManager.SetWinCount(0, AchiveManager.GetWinCount(0) + 1);
                 PlayerPrefs.Save();
             }
 

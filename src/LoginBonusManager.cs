@@ -301,7 +301,7 @@ public class LoginBonusManager : MonoBehaviour
             int giftNum = (int)dlb.giftNum;
             string itemName = string.Empty;
             // The item name arrays have one entry, so only gift type 0 can be looked up.
-            itemName = jpItemNameString[giftType];
+            itemName = MultipleLanguage.Language == 0 ? jpItemNameString[giftType] : usItemNameString[giftType];
             switch (giftType)
             {
                 //ダイヤ

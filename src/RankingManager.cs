@@ -763,12 +763,12 @@ public class RankingManager : MonoBehaviour
             RankingDailyInitialize();
         }
 
-        // Walks back from today over at most six days (today and the five before it), stopping at
+        // Walks back from today over at most seven days (today and the six before it), stopping at
         // the last login date. If a Monday is passed before reaching it, the weekly points are
         // reset. Example: last login Saturday, now Tuesday. Tuesday and Monday are checked, Monday
         // matches, and the week resets before Sunday and Saturday are reached.
         var now = DateTime.Now;
-        for (int i = 0; i < 6; ++i)
+        for (int i = 0; i < 7; ++i)
         {
             var tmp = new TimeSpan(i, 0, 0, 0);
             var day = (now - tmp).Date;

@@ -11,7 +11,7 @@ public class DiamondTests : GameTest
 		Boot();
 		Assert.Equal(ServerKeyGet.ServerNewLoginBonusLoad(1), SaveData.Diamond);
 		Assert.Equal((1, 1), (LoginBonusManager.TotalLogin, LoginBonusManager.ContinuousLogin));
-		Assert.Contains("coinGetText: You got 1 ", player.Show());
+		Assert.Contains("coinGetText: You got 1 Coin !", player.Show());
 		Run("call SceneChanger.SceneChangeStart Title", "wait 1");
 		Assert.Equal(1, SaveData.Diamond); // the same day pays nothing more
 		LoginBonusManager.LoginBonusGetDate = System.DateTime.Now.AddDays(-1).ToString();
@@ -117,7 +117,9 @@ public class DiamondTests : GameTest
 			Assert.Equal(load == 3, player.Show().Contains("titleText: A new game")); // back after interval_volume loads
 			IncentiveManager.IncentiveShownFlg = false;
 		}
+		int diamonds = SaveData.Diamond;
 		Run("call IncentiveManager.YesButton");
+		Assert.Equal(diamonds + 10, SaveData.Diamond); // its volume, as the Coin type grants
 		Assert.Contains("OpenURL: market://details?id=com.obveza.numberplace", log.ToString());
 		Assert.Equal((int)CrossConst.IncentiveRecordType.Received, IncentiveManager.IncentiveGetLoad(1));
 	}
@@ -125,8 +127,11 @@ public class DiamondTests : GameTest
 	[Fact]
 	public void TheRankingRegistersANameListsTheRowAndRenamesIt()
 	{
+		PlayerPrefs.SetString(RankingManager.RankingLastLoginDaySave, System.DateTime.Now.AddDays(-7).ToString());
+		RankingManager.RankingWeekRecord(3, 5);
 		WinFreeGame(3);
-		Assert.Equal(1, RankingManager.RankingDailyLoad(3)); // the win counts for the lists
+		Assert.Equal((1, 1), (RankingManager.RankingDailyLoad(3), RankingManager.RankingWeekLoad(3))); // a new week began, and the win counts for the lists
+		Assert.Equal(System.DayOfWeek.Monday, System.DateTime.Parse(Cross.WebService.RankingService.LastWeekDate()).DayOfWeek); // the week's list starts on its Monday
 		Run("call ButtonController.OnTitleButtonClicked", "wait 1", "call ButtonController.OnRankingButtonClicked", "wait 1");
 		Assert.Contains("RegisterMessage: Register your name", player.Show());
 		Run("call \"registerInputField\".set_text Alice", "call RankingManager.NameRegistration", "wait 1");

@@ -105,6 +105,7 @@ public class FreeGameTests : GameTest
 	public void AHintShowsTheMovesValuesAndCostsAHint()
 	{
 		SaveData.HitHaveKey = 10; // the title turns 1 to 9 old hints into diamonds
+		PlayerPrefs.SetInt("SituationPrint", 1); // the situation display off hides only its text
 		GameController game = StartGame(0, 1);
 		player.Wait(2f);
 		Assert.Contains("hintCountText: MAX", player.Show());

@@ -111,6 +111,12 @@ public class MenuTests : GameTest
 		Assert.Contains("ResetMessage: Reset the record?", player.Show());
 		Run("call EscapeButtonController.OnResetRecordButtonCall", "wait 1");
 		Assert.Contains("Cell 2-1: 0", player.Show());
+		PlayerPrefs.SetInt("whitePlayer", 0); // a game between two humans
+		Run("call ButtonController.OnTitleButtonClicked", "wait 1", "call ButtonController.OnPlayButtonClicked", "wait 1");
+		Position(Object.FindObjectOfType<GameController>(), (0, 0, true), (0, 1, false), (7, 6, true), (7, 7, true));
+		Tap(2);
+		Run("wait 2");
+		Assert.Equal(1, AchiveManager.GetWinCount(0));
 	}
 
 	[Fact]
@@ -153,8 +159,8 @@ public class MenuTests : GameTest
 		Run("call GameController.RateDebug", "wait 0.1", "call \"firstDialog\".DownerButtonPush", "call \"thirdDialog\".UpperButtonPush", "wait 0.1");
 		Run("call FeedBackManager.OpenMailer");
 		Assert.Contains("errorLabel: Please enter the Gmail.", player.Show());
-		Run("call \"gmailInputField\".set_text someone@example.com", "call FeedBackManager.OpenMailer");
-		Assert.Contains("OpenURL: mailto:", log.ToString());
+		Run("call FeedBackManager.OnValueChengeToggle 1", "call \"gmailInputField\".set_text someone@example.com", "call FeedBackManager.OpenMailer");
+		Assert.Contains("%E3%80%90Other%E3%80%91&body=Please%20type%20anything", log.ToString()); // the chosen topic's subject and description
 		Assert.Contains("someone%40gmail.com", log.ToString());
 	}
 

@@ -7,7 +7,7 @@ public class PuzzleTests : GameTest
 	static GameController Game { get { return Object.FindObjectOfType<GameController>(); } }
 
 	[Fact]
-	public void EveryPuzzleIsWonByBlackToMoveWithBestPlayAndTheTutorialsTapsAreLegal()
+	public void EveryPuzzleIsWonByBlackToMoveWithBestPlayAndTheTutorialPlaysAsItsTextsSay()
 	{
 		var lists = new[] { TsumeStageData.stageDataSuperVeryEasy, TsumeStageData.stageDataVeryEasy, TsumeStageData.stageDataEasy, TsumeStageData.stageDataNormal, TsumeStageData.stageDataHard };
 		for (int d = 0; d < lists.Length; d++)
@@ -24,11 +24,14 @@ public class PuzzleTests : GameTest
 		}
 		bool?[,] tutorial = DataUtil.CreatePanel(TsumeStageData.stageDataTutorial[0]);
 		bool? turn = true;
-		foreach (int square in new[] { 59, 31, 1, 3 })
+		foreach ((int square, int taken) in new[] { (59, 7), (31, 3), (1, 1), (3, 1) })
 		{
-			Assert.True(ReversiUtil.Reverse(tutorial, ReversiUtil.direction, new BoardPosition(square / 8, square % 8), turn) > 0, "square " + square);
+			Assert.Equal(taken + 1, ReversiUtil.Reverse(tutorial, ReversiUtil.direction, new BoardPosition(square / 8, square % 8), turn));
 			turn = !turn;
 		}
+		ReversiUtil.CountReversi(tutorial, out int blackEnd, out int whiteEnd);
+		Assert.True(blackEnd > whiteEnd);
+		Assert.Equal(TsumeStageData.stageDataVeryEasy[0], TsumeStageData.stageDataTutorial[0]); // "the same stage as stage 1 of the four-move stages"
 	}
 
 	void OpenStageSelect()
@@ -102,10 +105,13 @@ public class PuzzleTests : GameTest
 	[Fact]
 	public void AHintBoughtWithDiamondsBlinksTheWinningMoveAndTheCountStaysAtZero()
 	{
+		PlayerPrefs.SetInt("SituationPrint", 1); // the situation display off hides only its text
 		Boot();
 		SaveData.Diamond = 30;
 		OpenStageSelect();
-		Run("tap \"StartButton\"[1]", "wait 2", "call GameController.HintButton", "call \"HintExchange\".DiamondExchange", "wait 2");
+		Run("tap \"StartButton\"[1]", "wait 2", "call GameController.HintButton");
+		Assert.Contains("priceText: ", player.Show()); // the hint's dialog opened
+		Run("call \"HintExchange\".DiamondExchange", "wait 2");
 		Assert.Equal(20, SaveData.Diamond);
 		Assert.Contains("hintCountText: 0", player.Show());
 		Assert.Equal(1, SaveData.AnswerStageLoad(1));

@@ -114,9 +114,8 @@ namespace Server
 				case "incentive2": return List(data["incentives"].AsArray());
 				case "ad": return new JsonObject { ["list"] = data["adTable"].DeepClone(), ["status"] = true, ["eof"] = true };
 				case "dialog": return List(data["dialogs"].AsArray());
-				case "achieve":
-				case "loadCommonData":
-					return List(new JsonNode[0]);
+				case "achieve": return List(data["achieve"].AsArray());
+				case "loadCommonData": return List(data["commonData"].AsArray());
 				case "referrer": return new JsonObject();
 			}
 			return null;

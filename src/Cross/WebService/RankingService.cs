@@ -386,10 +386,10 @@ namespace Cross.WebService
 		public static string LastWeekDate ()
 		{
 			DateTime dt = DateTime.Now;
-			// Steps back up to five days and stops on a Monday. On a Thursday, i = 3 lands on
-			// Monday, and a Monday stays put. Once dt is a Monday, no later i up to 5 reaches
-			// another Monday, so changing dt inside the loop cannot shift it twice.
-			for (int i = 0; i < 6; i++) {			
+			// Steps back up to six days and stops on a Monday. On a Thursday, i = 3 lands on
+			// Monday, on a Sunday i = 6, and a Monday stays put. Once dt is a Monday, no later i up
+			// to 6 reaches another Monday, so changing dt inside the loop cannot shift it twice.
+			for (int i = 0; i < 7; i++) {			
 			TimeSpan sp = new TimeSpan (i, 0, 0, 0);
 				if((dt-sp).DayOfWeek == DayOfWeek.Monday) dt -= sp;
 			}
