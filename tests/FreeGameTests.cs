@@ -75,8 +75,7 @@ public class FreeGameTests : GameTest
 		Assert.True(game.gameEndDialog.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1_Win"));
 		Assert.Contains("AdController.show(Interstitial, 2)", log.ToString()); // the free game's placement and its row's network
-		var rateDialog = (GameObject)typeof(GameController).GetField("rateDialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(game);
-		Assert.True(rateDialog.activeSelf);
+		Assert.Contains("titleText: Review", player.Show()); // the rate dialog, with its texts
 	}
 
 	[Fact]

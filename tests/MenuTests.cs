@@ -73,11 +73,30 @@ public class MenuTests : GameTest
 		Run("call ButtonController.OnTitleButtonClicked", "wait 1", "call ButtonController.OnPlayButtonClicked", "wait 1");
 		GameController game = Object.FindObjectOfType<GameController>();
 		Assert.Equal((7, 0), (game.gameValue.blackPlayer, game.gameValue.whitePlayer));
+		Assert.DoesNotContain("Music: MainBGM", log.ToString()); // the music is off
 		Assert.False(game.gameValue.situationPrint);
 		Assert.Equal(1, game.gameValue.humanValidMove);
 		Assert.Equal(0f, game.animationSpeedRate);
 		Assert.Equal(0, game.gameValue.isJapanese);
 		Assert.Equal("boardSprites (2)", Field<Image[]>(game, "boardImage")[0].sprite.name);
+	}
+
+	[Fact]
+	public void TheTitleAndTheGameStartTheirMusic()
+	{
+		Boot();
+		Assert.Contains("Music: TitleBGM", log.ToString());
+		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
+		Assert.Contains("Music: MainBGM", log.ToString());
+	}
+
+	[Fact]
+	public void TheServersDialogShowsAtTheTitleAndItsButtonClosesIt()
+	{
+		Boot();
+		Assert.Contains("title: News", player.Show());
+		Run("call ServerDataDialogUGUI.OnLeftButton");
+		Assert.DoesNotContain("title: News", player.Show());
 	}
 
 	[Fact]
@@ -137,9 +156,9 @@ public class MenuTests : GameTest
 	public void TheBackKeyLeavesEachScreen()
 	{
 		Boot();
-		foreach (string open in new[] { "OnSetingButtonClicked", "OnRecordButtonClicked", "OnPlayButtonClicked" })
+		foreach (string open in new[] { "ButtonController.OnSetingButtonClicked", "ButtonController.OnRecordButtonClicked", "ButtonController.OnPlayButtonClicked", "ButtonController.OnAchieveButtonClicked", "TitleManager.TutorialTumeNo" })
 		{
-			Run("call ButtonController." + open, "wait 1", "back", "wait 1");
+			Run("call " + open, "wait 1", "back", "wait 1");
 			Assert.Equal("Title", Application.loadedLevelName);
 		}
 	}

@@ -65,8 +65,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public void Play() { }
-		public void Stop() { }
+		public void Play() { Debug.Log("Music: " + (clip == null ? "none" : clip.name)); }
+		public void Stop() { Debug.Log("Music stopped"); }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
