@@ -3,15 +3,12 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Fades the whole screen in or out over a time, then calls back once. Created on first use and
-/// kept across scenes, so a fade-out started in one scene ends in the next.
+/// Fades the whole screen in or out over a time (nothing is drawn here), then calls back once.
+/// Created on first use and kept across scenes, so a fade-out started in one scene ends in the next.
 /// </summary>
 public class ScreenFadeManager : MonoBehaviour
 {
 	private static ScreenFadeManager instance;
-
-	/// <summary>Alpha of the fade colour: 1 hides the screen, 0 shows it.</summary>
-	public float Alpha { get; private set; }
 
 	public static ScreenFadeManager Instance
 	{
@@ -30,25 +27,21 @@ public class ScreenFadeManager : MonoBehaviour
 	public void FadeIn(float time, Color color, Action callback)
 	{
 		StopAllCoroutines();
-		StartCoroutine(Fade(1f, 0f, time, callback));
+		StartCoroutine(Fade(time, callback));
 	}
 
 	public void FadeOut(float time, Color color, Action callback)
 	{
 		StopAllCoroutines();
-		StartCoroutine(Fade(0f, 1f, time, callback));
+		StartCoroutine(Fade(time, callback));
 	}
 
-	private IEnumerator Fade(float from, float to, float time, Action callback)
+	private IEnumerator Fade(float time, Action callback)
 	{
-		float elapsed = 0f;
-		while (elapsed < time)
+		for (float elapsed = 0f; elapsed < time; elapsed += Time.unscaledDeltaTime)
 		{
-			Alpha = from + (to - from) * (elapsed / time);
 			yield return null;
-			elapsed += Time.unscaledDeltaTime;
 		}
-		Alpha = to;
 		if (callback != null)
 		{
 			callback();

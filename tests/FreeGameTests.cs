@@ -74,6 +74,7 @@ public class FreeGameTests : GameTest
 		Assert.Equal("Black Win", game.gameEndText.text);
 		Assert.True(game.gameEndDialog.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1_Win"));
+		Assert.Contains(player.Server.History, h => h.path == "history/insertNormalHistory" && h.form["generateId"] == Utility.GenerateId && h.form["result"] == "0"); // the result reached the server
 		Assert.Contains("AdController.show(Interstitial, 2)", log.ToString()); // the free game's placement and its row's network
 		Assert.Contains("titleText: Review", player.Show()); // the rate dialog, with its texts
 	}

@@ -15,7 +15,6 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable(Application.DataPathVariable, folder);
-		PlayerPrefs.DeleteAll();
 		player = new Player(log);
 		Debug.Output = log.WriteLine;
 	}

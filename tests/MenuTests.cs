@@ -19,6 +19,7 @@ public class MenuTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("isJapanese")); // the machine's language is not Japanese
 		Assert.Equal("titleLogoSpriteEN", Field<Image>(Object.FindObjectOfType<TitleManager>(), "titleLogoImage").sprite.name);
 		Assert.Contains("PlayButton: Play", player.Show());
+		Assert.Contains("version " + Application.version, player.Show());
 		PlayerPrefs.SetInt("isJapanese", 0);
 		Run("call SceneChanger.SceneChangeStart Title", "wait 1");
 		Assert.Contains("PlayButton: 対戦", player.Show());

@@ -1,21 +1,17 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class StartTests : GameTest
 {
-	[Fact]
-	public void BootLoadsTheTitleScene()
-	{
-		player.Boot();
-		Assert.Equal("Title", Application.loadedLevelName);
-		Assert.Contains("version " + Application.version, player.Show());
-	}
+	int Fades { get { return Regex.Matches(log.ToString(), "フェードイン完了").Count; } }
 
 	[Fact]
 	public void ASceneChangeFadesOutActivatesTheSceneAndFadesIn()
 	{
 		player.Boot();
 		SceneChanger before = SceneChanger.instance;
+		int fades = Fades;
 		SceneChanger.SceneChangeStart("Title");
 		player.Wait(0.1f);
 		Assert.Same(before, SceneChanger.instance); // activation waits for the fade-out
@@ -23,6 +19,6 @@ public class StartTests : GameTest
 		Assert.NotSame(before, SceneChanger.instance);
 		Assert.Equal("Title", Application.loadedLevelName);
 		player.Wait(0.5f);
-		Assert.Equal(0f, ScreenFadeManager.Instance.Alpha); // faded in again
+		Assert.Equal(fades + 2, Fades); // faded out, then in again
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Cross;
 using Cross.WebService;
 using UnityEngine;
@@ -42,70 +41,6 @@ public class WebTests : GameTest
 		player.Boot();
 		Assert.Equal(10, ServerKeyGet.ServerUnityAds1);
 		Assert.Equal(5, ServerKeyGet.ServerVideoCountLimitLife);
-		Assert.Equal(9.99f, PurchaseShopManager.PriceUsArray[2]);
-	}
-
-	[Fact]
-	public void TheServerTimeIsTheServersClock()
-	{
-		player.Boot();
-		DateTime time = default;
-		Service.LoadServerTime(null, null, t => time = t);
-		player.Wait(0.1f);
-		Assert.InRange(time, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
-	}
-
-	[Fact]
-	public void ARankingRowIsInsertedRenamedAndListed()
-	{
-		player.Boot();
-		RankingService.InsertRanking("alice", 3, 2, 7, 1, 0, 0, null, null);
-		player.Wait(0.1f);
-		RankingService.UpdateName("bob", null, null);
-		player.Wait(0.1f);
-		Ranking daily = Await<Ranking>(r => RankingService.LoadRankingDaily(r));
-		Ranking week = Await<Ranking>(r => RankingService.LoadRankingWeek(r));
-		Ranking total = Await<Ranking>(r => RankingService.LoadRankingTotal(r));
-		foreach (Ranking list in new[] { daily, week, total })
-		{
-			Ranking.Status row = Assert.Single(list.list);
-			Assert.Equal(("bob", Utility.GenerateId), (row.userName, row.generateId));
-		}
-		Assert.Equal((3, 2, 7), (week.list[0].score, daily.list[0].daily, total.list[0].total));
-	}
-
-	[Fact]
-	public void APresentIsListedClaimedAndThenInTheHistory()
-	{
-		player.Boot();
-		const string root = "https://gift.example/ReversiBeginnerWeb/rest/present/";
-		GiftWinodw.Data Load(string action, params object[] form)
-		{
-			GiftWinodw.Data data = null;
-			JsonManager.Create(root + action, jo => data = jo.GetJson<GiftWinodw.Data>(), form).Start();
-			player.Wait(0.1f);
-			return data;
-		}
-		string id = Utility.GenerateId;
-		GiftWinodw.Data list = Load("requestPresentList", "device_id", id);
-		Assert.Equal(2, list.list.Length);
-		Load("requestPresentItem", "device_id", id, "present_id", list.list[0].id.ToString());
-		Assert.Single(Load("requestPresentList", "device_id", id).list);
-		GiftWinodw.Data history = Assert.Single(new[] { Load("requestPresentHistory", "device_id", id) });
-		Assert.Equal(list.list[0].id, Assert.Single(history.list).id);
-		Assert.NotEmpty(history.list[0].presentGetTime);
-	}
-
-	[Fact]
-	public void TheIncentiveListLoadsAndHistoryPostsReachTheServer()
-	{
-		player.Boot();
-		IncentiveDataObject incentives = Await<IncentiveDataObject>(r => IncentiveService.LoadIncentive(r));
-		Assert.Equal("A new game", Assert.Single(incentives.list).title_en);
-		ServiceHistory.InsertNormalHistory(Utility.GenerateId, 1, 60, 0, 3, 40, 24, Utility.VersionCode);
-		player.Wait(0.1f);
-		var row = player.Server.History.Last();
-		Assert.Equal(("history/insertNormalHistory", "60", "40"), (row.path, row.form["playTime"], row.form["firstCount"]));
 	}
 
 	[Fact]

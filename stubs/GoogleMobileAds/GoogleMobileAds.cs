@@ -2,8 +2,6 @@
 // rewarded video reports that it was watched to the end.
 using System;
 
-namespace GoogleMobileAds.Common { }
-
 namespace GoogleMobileAds.Api
 {
 	public class AdRequest
@@ -19,7 +17,7 @@ namespace GoogleMobileAds.Api
 		public static readonly AdSize Banner = new AdSize();
 	}
 
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class Reward : EventArgs { }
 

@@ -148,7 +148,6 @@ namespace UnityEngine
 			var copy = new GameObject(source.name.EndsWith("(Clone)") || parent != source.transform.parent ? source.name : source.name + "(Clone)");
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.tag = source.tag;
 			copy.SetActive(source.activeSelf);
 			RectTransform from = (RectTransform)source.transform, to = (RectTransform)copy.transform;
 			to.localPosition = from.localPosition; to.localScale = from.localScale; to.sizeDelta = from.sizeDelta;

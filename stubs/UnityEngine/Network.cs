@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
 	public class WWW : CustomYieldInstruction, IDisposable
@@ -22,17 +21,14 @@ namespace UnityEngine
 		static readonly List<Task> pending = new List<Task>();
 		readonly Task task;
 
-		public string url { get; }
 		public string text { get; private set; } = "";
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; } = new byte[0];
 		public bool isDone { get { return task.IsCompleted; } }
 		public override bool keepWaiting { get { return !isDone; } }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			task = Send(Address(url), form);
 			lock (pending) pending.Add(task);
 		}
@@ -52,8 +48,7 @@ namespace UnityEngine
 					? await client.GetAsync(address).ConfigureAwait(false)
 					: await client.PostAsync(address, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false))
 				{
-					bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					text = System.Text.Encoding.UTF8.GetString(bytes);
+					text = System.Text.Encoding.UTF8.GetString(await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false));
 					if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}

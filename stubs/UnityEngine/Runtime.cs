@@ -74,7 +74,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SystemLanguage { Japanese, English, Chinese, Korean, Unknown }
+	public enum SystemLanguage { Japanese, English }
 
 	public static class PlayerPrefs
 	{
@@ -106,14 +106,13 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, Values.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)));
 		}
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, Backspace }
+	public enum KeyCode { Escape }
 
 	/// <summary>Keys and the pointer, set by the host for one frame.</summary>
 	public static class Input
@@ -133,7 +132,7 @@ namespace UnityEngine
 		internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Portrait }
 	public static class Screen
 	{
 		public static int width { get; set; } = 1080;
@@ -151,10 +150,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random random = new System.Random();
-		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static float value { get { return (float)random.NextDouble(); } }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Mathf
@@ -169,7 +166,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		public static Object Load(string path, Type type)
 		{
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
@@ -192,15 +188,12 @@ namespace UnityEngine
 	{
 		readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-		public void Call(string methodName, params object[] args) { Log(methodName, args); }
-		public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Empty<T>(); }
 		public void CallStatic(string methodName, params object[] args)
 		{
 			Log(methodName, args);
 			if (className == AdLibrary.ClassName) AdLibrary.Call(methodName, args);
 		}
 		public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Empty<T>(); }
-		public T GetStatic<T>(string fieldName) { return Empty<T>(); }
 		public void Dispose() { }
 
 		void Log(string methodName, object[] args) { Debug.Log("Java " + className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
