@@ -9,11 +9,11 @@ namespace UnityEngine
 
 		internal static void Call(string method, object[] args)
 		{
-			string step = method == "load" ? "Load" : method == "show" ? "Show" : method == "close" ? "Close" : null;
 			GameObject manager = GameObject.Find("AdManager");
-			if (step == null || manager == null) return;
-			manager.SendMessage("On" + step + "Start", args[0]);
-			manager.SendMessage("On" + step + "Success", args[0]);
+			if (manager == null) return;
+			string step = "On" + char.ToUpper(method[0]) + method.Substring(1);
+			manager.SendMessage(step + "Start", args[0]);
+			manager.SendMessage(step + "Success", args[0]);
 		}
 	}
 }
