@@ -375,6 +375,7 @@ public class AdMobManager : MonoBehaviour
         }
 
         interstitial = new InterstitialAd(adUnitId);
+        interstitial.OnAdClosed += HandleAdClosed;
         request = new AdRequest.Builder().Build();
 
         interstitial.LoadAd(request);

@@ -814,7 +814,7 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Formats whole seconds as mm:ss, or hh:mm:ss from 2 hours on. With result set, anything under
+    /// Formats whole seconds as mm:ss, or hh:mm:ss from 1 hour on. With result set, anything under
     /// 1 s becomes 00:01.
     /// </summary>
     string GetTimeString(float time, bool result = false)
@@ -822,7 +822,7 @@ public class GameController : MonoBehaviour
         TimeSpan _timeSpan = new TimeSpan(0, 0, (int)(time));
         if (result) _timeSpan = new TimeSpan(0, 0, (int)Math.Max(1, time));
 
-        if (_timeSpan.Hours > 1) return _timeSpan.Hours.ToString("00") + ":" + _timeSpan.Minutes.ToString("00") + ":" + _timeSpan.Seconds.ToString("00");
+        if (_timeSpan.Hours > 0) return _timeSpan.Hours.ToString("00") + ":" + _timeSpan.Minutes.ToString("00") + ":" + _timeSpan.Seconds.ToString("00");
         else return _timeSpan.Minutes.ToString("00") + ":" + _timeSpan.Seconds.ToString("00");
     }
 
@@ -1004,7 +1004,7 @@ public class GameController : MonoBehaviour
 
             TimeSpan bestTiemSpan = new TimeSpan(0, 0, SaveData.BestScoreLoad(stage));
 
-            if (bestTiemSpan.Hours > 1)
+            if (bestTiemSpan.Hours > 0)
             {
                 resultStageBestText.text = bestTiemSpan.Hours.ToString("00") + ":" + bestTiemSpan.Minutes.ToString("00") + ":" + bestTiemSpan.Seconds.ToString("00");
             }
@@ -3224,7 +3224,7 @@ public class GameController : MonoBehaviour
             eva_bestPanel.StartTenmetu();
         }
 
-        HintFinish();
+        if (!TsumeStageMode) HintFinish();
         newHintButtunCover.SetActive(true);
     }
 

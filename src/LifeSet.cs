@@ -28,8 +28,8 @@ public class LifeSet : MonoBehaviour
         {
             lifeRestTimeText.gameObject.transform.parent.gameObject.SetActive(true);
             System.TimeSpan ts = new System.TimeSpan(0, 0, LifeManager.RestTime());
-            // Minutes leaves out hours, so 3900 seconds shows as 05:00.
-            lifeRestTimeText.text = ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00");
+            // Hours count as minutes, so 3900 seconds shows as 65:00.
+            lifeRestTimeText.text = ((int)ts.TotalMinutes).ToString("00") + ":" + ts.Seconds.ToString("00");
         }
     }
 

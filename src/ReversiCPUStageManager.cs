@@ -58,7 +58,15 @@ public class ReversiCPUStageManager : ReversiStageManager
 
     void OnEnable()
     {
-        // A new list and a new set of nodes are built every time this object is enabled.
+        // A new list and a new set of nodes are built every time this object is enabled; the
+        // previous nodes are destroyed first.
+        if (cPULevelStageNodeList != null)
+        {
+            foreach (CPULevelStageNode node in cPULevelStageNodeList)
+            {
+                Destroy(node.gameObject);
+            }
+        }
         cPULevelStageNodeList = new List<CPULevelStageNode>();
         int SquareNumInOnesRow = 4, nodeMargin = 90;
 

@@ -312,11 +312,11 @@ public class ReversiSingleton : MonoBehaviour
 
         if (win)
         {
-            PlayerPrefs.SetInt(level.ToString("00") + key_color + cpuStageWinStrings, LoadCpuResult(level, black, win));
+            PlayerPrefs.SetInt(level.ToString("00") + key_color + cpuStageWinStrings, LoadCpuResult(level, black, win) + 1);
         }
         else
         {
-            PlayerPrefs.SetInt(level.ToString("00") + key_color + cpuStageLoseStrings, LoadCpuResult(level, black, win));
+            PlayerPrefs.SetInt(level.ToString("00") + key_color + cpuStageLoseStrings, LoadCpuResult(level, black, win) + 1);
         }
     }
 

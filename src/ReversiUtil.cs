@@ -115,14 +115,14 @@ public class ReversiUtil
 
 		// With zero or one move there is nothing to sort, so the original list is returned.
 		if(positionList.Count > 1){
-			// Reverse below uses the toggled colour, so the opponent's disc is placed here and the
-			// opponent's move count is measured.
+			// Our disc is placed with the colour before the toggle, then the opponent's move count
+			// is measured with the toggled one.
 			turn = !turn;
 
 			for(int i = 0; i < positionList.Count; i ++){
 				bool?[,] copyBoard = ReversiUtil.CopyBoard(board);
 
-				ReversiUtil.Reverse(copyBoard, ReversiUtil.direction, positionList[i], turn);
+				ReversiUtil.Reverse(copyBoard, ReversiUtil.direction, positionList[i], !turn);
 
 				compList[i].index = GetPutablePosition(copyBoard, direction, turn).Count;
 

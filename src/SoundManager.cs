@@ -66,8 +66,10 @@ public class SoundManager : MonoBehaviour
 
     public void CallBGM(int index)
     {
+        // With the music off the clip is only assigned, so turning the music on plays this scene's.
         if (bgmState == _off)
         {
+            audioSource.clip = bgmClip[index];
             return;
         }
 

@@ -48,6 +48,22 @@ public class BoardTests
 	}
 
 	[Fact]
+	public void TheSearchTriesFirstTheMovesThatLeaveTheOpponentFewestReplies()
+	{
+		bool?[,] board = Start();
+		ReversiUtil.Reverse(board, ReversiUtil.direction, new BoardPosition(2, 3), true);
+		ReversiUtil.Reverse(board, ReversiUtil.direction, new BoardPosition(2, 2), false);
+		List<int> replies = ReversiUtil.GetPutablePosition_SortByEnemyTeC(board, ReversiUtil.direction, true).ConvertAll(p =>
+		{
+			bool?[,] after = ReversiUtil.CopyBoard(board);
+			ReversiUtil.Reverse(after, ReversiUtil.direction, p, true);
+			return ReversiUtil.GetPutablePosition(after, ReversiUtil.direction, false).Count;
+		});
+		Assert.Equal(replies.OrderBy(n => n), replies);
+		Assert.NotEqual(replies.First(), replies.Last());
+	}
+
+	[Fact]
 	public void TheSearchReturnsALegalMove()
 	{
 		bool?[,] board = Start();

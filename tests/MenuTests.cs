@@ -85,9 +85,11 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheTitleAndTheGameStartTheirMusic()
 	{
-		Boot();
-		Assert.Contains("Music: TitleBGM", log.ToString());
-		Run("call ButtonController.OnPlayButtonClicked", "wait 1");
+		Boot(("BGM", SoundManager._off));
+		Assert.DoesNotContain("Music: TitleBGM", log.ToString());
+		Run("call ButtonController.OnSetingButtonClicked", "wait 1", "tap BGM");
+		Assert.Contains("Music: TitleBGM", log.ToString()); // turned on: the music of the scene it was off in
+		Run("call ButtonController.OnTitleButtonClicked", "wait 1", "call ButtonController.OnPlayButtonClicked", "wait 1");
 		Assert.Contains("Music: MainBGM", log.ToString());
 	}
 

@@ -122,6 +122,15 @@ public class PuzzleTests : GameTest
 	}
 
 	[Fact]
+	public void AHeldHintInAPuzzleCostsOneHint()
+	{
+		Boot(("HitHaveSave", 10)); // fewer would become diamonds at the title
+		OpenStageSelect();
+		Run("tap \"StartButton\"[1]", "wait 2", "call GameController.HintInput", "wait 2");
+		Assert.Equal(9, SaveData.HitHaveKey);
+	}
+
+	[Fact]
 	public void TheTutorialRunsItsStepsToItsEnd()
 	{
 		Boot();

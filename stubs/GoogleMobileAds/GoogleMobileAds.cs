@@ -25,9 +25,11 @@ namespace GoogleMobileAds.Api
 	{
 		bool loaded;
 		public InterstitialAd(string adUnitId) { }
+		public event EventHandler<EventArgs> OnAdClosed;
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public bool IsLoaded() { return loaded; }
-		public void Show() { loaded = false; }
+		/// <summary>Shown and closed at once.</summary>
+		public void Show() { loaded = false; OnAdClosed?.Invoke(this, EventArgs.Empty); }
 		public void Destroy() { loaded = false; }
 	}
 

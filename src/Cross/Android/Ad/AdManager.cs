@@ -441,13 +441,17 @@ namespace Cross.Android.Ad
 				{
 					try
 					{
-						// A parse failure leaves AdTable null and is reported through result(null)
-						// below instead of throwing.
+						// A parse failure leaves AdTable null; the finally callback then falls back to
+						// the cached copy and reports it, and the cache is kept.
 						AdTable = jm.GetJson<AdTable>();
 					} catch {
 
 					}
 					IsConnect = AdTable != null;
+					if (!IsConnect)
+					{
+						return;
+					}
 
 					try
 					{
@@ -467,8 +471,8 @@ namespace Cross.Android.Ad
 				return;
 			}, (jm) =>
 			{
-				// The failure and finally callbacks act only while no table is loaded, so after a
-				// good fetch they do not call result a second time.
+				// The failure callback acts only while no table is loaded, so after a good fetch it
+				// does not call result a second time.
 				if (AdTable == null)
 				{
 					IsConnect = false;
@@ -481,7 +485,8 @@ namespace Cross.Android.Ad
 				return;
 			}, (jm) =>
 			{
-				if (AdTable == null)
+				// Only a reply that did not parse is left to here; a failure was already reported.
+				if (AdTable == null && string.IsNullOrEmpty(jm.Error))
 				{
 					IsConnect = false;
 					AdTable = OldAdTable;
