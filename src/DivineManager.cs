@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
@@ -112,12 +113,12 @@ public class DivineManager : MonoBehaviour {
 		// available at once.
 		if(string.IsNullOrEmpty(SaveData.DivineTime)){
 			DateTime date = new DateTime ();
-			SaveData.DivineTime = date.ToString ();
+			SaveData.DivineTime = date.ToString (CultureInfo.InvariantCulture);
 			PlayerPrefs.Save ();
 		}
 
 		// Remaining time is last draw time plus the server wait minus now.
-		TimeSpan timeSpan = DateTime.Parse (SaveData.DivineTime) + new TimeSpan (0, 0, 0, ServerKeyGet.ServerNewDivineTime) - DateTime.Now;
+		TimeSpan timeSpan = DateTime.Parse (SaveData.DivineTime, CultureInfo.InvariantCulture) + new TimeSpan (0, 0, 0, ServerKeyGet.ServerNewDivineTime) - DateTime.Now;
 		float timeFloat = (float)timeSpan.TotalSeconds;
 		Debug.Log ("通知まであと" + timeFloat);
 
@@ -247,13 +248,13 @@ public class DivineManager : MonoBehaviour {
 		if (SaveData.DivineWatchLimit > 0) {
 			SaveData.DivineWatchLimit--;
 		}
-		SaveData.DivineTime = DateTime.Now.ToString ();
+		SaveData.DivineTime = DateTime.Now.ToString (CultureInfo.InvariantCulture);
 		PlayerPrefs.Save ();
 		SoundManager.instance.CallSE (3);
 	}
 
 	private	void	RouletVideoTimerCheck() {
-		TimeSpan timeSpan = DateTime.Parse (SaveData.DivineTime) + new TimeSpan (0, 0, 0, ServerKeyGet.ServerNewDivineTime - videoTimeCorrect) - DateTime.Now;
+		TimeSpan timeSpan = DateTime.Parse (SaveData.DivineTime, CultureInfo.InvariantCulture) + new TimeSpan (0, 0, 0, ServerKeyGet.ServerNewDivineTime - videoTimeCorrect) - DateTime.Now;
 		// Only minutes and seconds are tested, so a wait of whole hours with zero minutes and
 		// seconds still counts as running; any negative part unlocks the draw.
 		if (timeSpan.Minutes >= 0 && timeSpan.Seconds >= 0) {
@@ -392,7 +393,7 @@ public class DivineManager : MonoBehaviour {
 			// Debug reset: default DateTime unlocks the draw immediately and restores three
 			// watches.
 			DateTime date = new DateTime ();
-			SaveData.DivineTime = date.ToString ();
+			SaveData.DivineTime = date.ToString (CultureInfo.InvariantCulture);
 			SaveData.DivineWatchLimit = 3;
 		}
 	}

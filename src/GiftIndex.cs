@@ -59,10 +59,8 @@ public class GiftIndex : MonoBehaviour {
 	//処理系関数
 
 	private void GetGift() {
-		// The item is granted before the server request, so it is credited even if the request
-		// fails.
-		giftWindow.GetItem (presentType, elementId, elementVolume);
-
+		// The item is granted only when the server has taken the claim (GetEnd), so a failed
+		// request leaves the gift to be claimed again.
 		string genId = Utility.GenerateId;
 
 		// A stored older device id takes priority, so claims stay tied to the id the gifts were
@@ -101,6 +99,7 @@ public class GiftIndex : MonoBehaviour {
 	//通信結果処理
 
 	private void GetEnd(JsonOperation jo) {
+		giftWindow.GetItem (presentType, elementId, elementVolume);
 		Destroy (this.gameObject);
 
 		giftWindow.GetList();

@@ -163,8 +163,10 @@ public class GiftWinodw : MonoBehaviour
 
 	void GetListSuccess(JsonOperation jo)
 	{
-		// Reads from the field, not from the argument. If the other tab starts a new request
-		// before this reply arrives, this can read that other request's result.
+		// A reply to a request that a tab change has since replaced is dropped, so the field
+		// read below is this reply's own.
+		if (jo != jsonOperation)
+			return;
 		Data data = jsonOperation.GetJson<Data>();
 
 		CreateIndex(data, indexList);
@@ -217,6 +219,8 @@ public class GiftWinodw : MonoBehaviour
 
 	void GetHistorySuccess(JsonOperation jo)
 	{
+		if (jo != jsonOperation)
+			return;
 		Data data = jsonOperation.GetJson<Data>();
 
 		CreateIndex(data, indexHistoryList);

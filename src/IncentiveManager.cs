@@ -279,14 +279,14 @@ public class IncentiveManager : MonoBehaviour
 		}
 		
 		incentiveVolume = 1;
-		incentiveVolume = Data.incentive_volume.Value;
+		incentiveVolume = Data.incentive_volume ?? incentiveVolume;
 		if (incentiveVolume < 1)
 		{
 			incentiveVolume = 1;
 		}
 		
 		elementType = 1;
-		elementType = Data.incentive_type.Value;
+		elementType = Data.incentive_type ?? elementType;
 		if (elementType < 1 || elementType > (int)ElementType.ItemRareFeverGrowth)
 		{
 			elementType = 1;

@@ -31,7 +31,7 @@ public class LifeManager : MonoBehaviour
     /// </summary>
     public static int RestTime()
     {
-        System.DateTime lifeUseTime = System.DateTime.Parse(SaveData.LifeUseTime);
+        System.DateTime lifeUseTime = System.DateTime.Parse(SaveData.LifeUseTime, System.Globalization.CultureInfo.InvariantCulture);
         System.DateTime now = System.DateTime.Now;
         //経過時間
         System.TimeSpan ts = now - lifeUseTime;
@@ -71,7 +71,7 @@ public class LifeManager : MonoBehaviour
 
     public static void LifeTimeUseSet(System.DateTime time)
     {
-        SaveData.LifeUseTime = time.ToString();
+        SaveData.LifeUseTime = time.ToString(System.Globalization.CultureInfo.InvariantCulture);
         PlayerPrefs.Save();
     }
 
@@ -103,7 +103,7 @@ public class LifeManager : MonoBehaviour
 
         while (!IsLifeMax())
         {
-            System.DateTime lifeUseTime = System.DateTime.Parse(SaveData.LifeUseTime);
+            System.DateTime lifeUseTime = System.DateTime.Parse(SaveData.LifeUseTime, System.Globalization.CultureInfo.InvariantCulture);
 
             System.DateTime now = System.DateTime.Now;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -244,11 +245,10 @@ public class LoginBonusManager : MonoBehaviour
         {
             // new DateTime() is year 1, so on the first login ts.Days is large and the day-one
             // reward is always paid.
-            LoginBonusGetDate = new DateTime().ToString();
+            LoginBonusGetDate = new DateTime().ToString(CultureInfo.InvariantCulture);
         }
-        // The date is saved with ToString and read back with Parse, so both must use the same
-        // culture format.
-        yesterday = DateTime.Parse(LoginBonusGetDate);
+        // The date is saved and read back in the invariant culture, whatever the device's region.
+        yesterday = DateTime.Parse(LoginBonusGetDate, CultureInfo.InvariantCulture);
 
         //もしかしたら同じ日に続けて叩かれるかもしれないので細かい時間は無視
         yesterday = new DateTime(yesterday.Year, yesterday.Month, yesterday.Day);
@@ -287,7 +287,7 @@ public class LoginBonusManager : MonoBehaviour
 
 
             //ログインボーナス時間を保存
-            LoginBonusGetDate = today.ToString();
+            LoginBonusGetDate = today.ToString(CultureInfo.InvariantCulture);
 
 
             //累計日数

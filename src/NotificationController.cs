@@ -38,7 +38,7 @@ public class NotificationController : MonoBehaviour
 			}
 			// Seconds until SaveData.DivineTime plus the server delay; nothing is scheduled when
 			// this is zero or negative.
-			TimeSpan timeSpan = DateTime.Parse(SaveData.DivineTime) + new TimeSpan(0, 0, 0, ServerKeyGet.ServerNewDivineTime) - System.DateTime.Now;
+			TimeSpan timeSpan = DateTime.Parse(SaveData.DivineTime, System.Globalization.CultureInfo.InvariantCulture) + new TimeSpan(0, 0, 0, ServerKeyGet.ServerNewDivineTime) - System.DateTime.Now;
 			float timeSecond = (float)timeSpan.TotalSeconds;
 			if (SaveData.NoticeDivine == 1 && timeSecond > 0.0f && param != null) {
 				float second = -1.0f;

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using Cross.WebService;
 using LitJson;
 using System.Text;
+using System.Globalization;
 
 public class RankingManager : MonoBehaviour
 {
@@ -41,6 +42,8 @@ public class RankingManager : MonoBehaviour
     bool generateFlg = false;
 
     public static int GenerateCount = 0;
+    // Counts the list requests; a reply to any but the latest is dropped.
+    int generateRequest;
     const float ViewLimit = 4.45f;
 
     RankingType rankingType = RankingType.CPUWinScore;
@@ -76,8 +79,8 @@ public class RankingManager : MonoBehaviour
 
     public const string RankingLastLoginDaySave = "RankingLastLoginDaySave";
     /// <summary>
-    /// Holds DateTime.Now.ToString() and is read back with DateTime.Parse under the current
-    /// culture.
+    /// Holds DateTime.Now in the invariant culture's format, so a change of the device's region
+    /// still reads it back.
     /// </summary>
     public static string RankingLastLoginDay
     {
@@ -230,8 +233,9 @@ public class RankingManager : MonoBehaviour
         // filled list hides it.
         nowLoadingText.gameObject.SetActive(true);
 
-        // Clones from the previous tab are destroyed before the new request, so rows from two
-        // tables are never shown together.
+        // Clones from the previous tab are destroyed before the new request, and a reply to an
+        // earlier request is dropped, so rows from two tables are never shown together.
+        int request = ++generateRequest;
         if (rankingItemList != null || rankingItemList.Count != 0)
         {
             for (int i = 0, length = rankingItemList.Count; i < length; i++)
@@ -250,7 +254,7 @@ public class RankingManager : MonoBehaviour
                     {
                         // An empty list, or one whose first entry is null, leaves the board empty
                         // and the rank shown as "-".
-                        if (m == null || m.list == null || m.list.Length == 0 || m.list[0] == null)
+                        if (request != generateRequest || m == null || m.list == null || m.list.Length == 0 || m.list[0] == null)
                         {
                             return;
                         }
@@ -332,7 +336,7 @@ public class RankingManager : MonoBehaviour
                 RankingService.LoadRankingWeek
                     ((m) =>
                     {
-                        if(m == null || (m.list.Length == 0 || m.list[0] == null))
+                        if(request != generateRequest || m == null || (m.list.Length == 0 || m.list[0] == null))
                         {
                             return;
                         }
@@ -401,7 +405,7 @@ public class RankingManager : MonoBehaviour
                 RankingService.LoadRankingTotal
                     ((m) =>
                     {
-                        if (m == null || (m.list.Length == 0 || m.list[0] == null))
+                        if (request != generateRequest || m == null || (m.list.Length == 0 || m.list[0] == null))
                         {
                             return;
                         }
@@ -473,7 +477,7 @@ public class RankingManager : MonoBehaviour
                 RankingService.LoadRankingInt02
                     ((m) =>
                     {
-                        if (m == null || (m.list.Length == 0 || m.list[0] == null))
+                        if (request != generateRequest || m == null || (m.list.Length == 0 || m.list[0] == null))
                         {
                             return;
                         }
@@ -535,7 +539,7 @@ public class RankingManager : MonoBehaviour
                 RankingService.LoadRankingInt01
                     ((m) =>
                     {
-                        if (m == null || (m.list.Length == 0 || m.list[0] == null))
+                        if (request != generateRequest || m == null || (m.list.Length == 0 || m.list[0] == null))
                         {
                             return;
                         }
@@ -594,7 +598,7 @@ public class RankingManager : MonoBehaviour
                 RankingService.LoadRankingInt03
                     ((m) =>
                     {
-                        if (m == null || (m.list.Length == 0 || m.list[0] == null))
+                        if (request != generateRequest || m == null || (m.list.Length == 0 || m.list[0] == null))
                         {
                             return;
                         }
@@ -752,10 +756,10 @@ public class RankingManager : MonoBehaviour
         // on the first day.
         if (string.IsNullOrEmpty(RankingLastLoginDay))
         {
-            RankingLastLoginDay = DateTime.Now.ToString();
+            RankingLastLoginDay = DateTime.Now.ToString(CultureInfo.InvariantCulture);
         }
 
-        var lastLoginDate = DateTime.Parse(RankingLastLoginDay);
+        var lastLoginDate = DateTime.Parse(RankingLastLoginDay, CultureInfo.InvariantCulture);
         // Compares calendar dates only, so a later time on the same day keeps the daily points.
         // Any later day zeroes the daily points of every level.
         if (DateTime.Now.Date > lastLoginDate.Date)
@@ -787,7 +791,7 @@ public class RankingManager : MonoBehaviour
 
         // Stored after both checks, so each check compares against the previous login rather than
         // this one.
-        RankingLastLoginDay = DateTime.Now.ToString();
+        RankingLastLoginDay = DateTime.Now.ToString(CultureInfo.InvariantCulture);
     }
 
     void UIPanelReset()

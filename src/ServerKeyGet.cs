@@ -1158,6 +1158,11 @@ public class ServerKeyGet : MonoBehaviour
                 ServerReviewThirdUpperURLNotJP  = m.data[9].string05;
                 ServerReviewThirdDownerURLNotJP  = m.data[9].string06;
 
+                // The built-in table ends here: the later settings keep their stored values.
+                if(m.data.Length <= 10)
+                {
+                    return;
+                }
                 // This is split here, but the newer-version decision below rests only on the
                 // integer version codes.
                 string NewVer	  = m.data[10].string01;
@@ -1245,22 +1250,21 @@ public class ServerKeyGet : MonoBehaviour
                 ServerNewPriceHint = m.data[21].int02.Value;
                 ServerNewPriceLife = m.data[21].int03.Value;
 
-                // This runs before ServerNewLimitDayHint is overwritten below.
-                // SaveData.VideoDayLimitHint therefore receives the value stored before this load,
-                // not the incoming one. Example: stored 10, server 15, so the hint limit is set to
-                // 10 and the stored value becomes 15.
+                // This runs before ServerNewLimitDayHint is overwritten below, so the day's hint
+                // limit is reset only on the load where the server's value changes. Example:
+                // stored 10, server 15, so the hint limit is set to 15.
                 if(ServerNewLimitDayHint != m.data[22].int01.Value)
                 {
-                    SaveData.VideoDayLimitHint = ServerNewLimitDayHint;
+                    SaveData.VideoDayLimitHint = m.data[22].int01.Value;
                 }
                 ServerNewLimitDayHint = m.data[22].int01.Value;
                 ServerNewLimitPlayHint = m.data[22].int02.Value;
                 // Same ordering as the hint limit above. When the server value differs,
-                // SaveData.VideoDayLimitLife gets the previously stored life limit, and only then
-                // is the stored value replaced.
+                // SaveData.VideoDayLimitLife gets the new life limit, and only then is the stored
+                // value replaced.
                 if(ServerNewLimitDayLife != m.data[22].int03.Value)
                 {
-                    SaveData.VideoDayLimitLife = ServerNewLimitDayLife;
+                    SaveData.VideoDayLimitLife = m.data[22].int03.Value;
                 }
                 ServerNewLimitDayLife = m.data[22].int03.Value;
                 SaveData.LifeMax = m.data[22].int04.Value;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -8,13 +9,18 @@ public class DiamondTests : GameTest
 	[Fact]
 	public void TheLoginBonusPaysOncePerDayByTheServersClock()
 	{
+		CultureInfo region = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Boot();
 		Assert.Equal(ServerKeyGet.ServerNewLoginBonusLoad(1), SaveData.Diamond);
 		Assert.Equal((1, 1), (LoginBonusManager.TotalLogin, LoginBonusManager.ContinuousLogin));
 		Assert.Contains("coinGetText: You got 1 Coin !", player.Show());
+		CultureInfo.CurrentCulture = new CultureInfo("en-US"); // the device's region changed: the saved days still read
 		Run("call SceneChanger.SceneChangeStart Title", "wait 1");
+		CultureInfo.CurrentCulture = region;
+		Assert.DoesNotContain("Exception", log.ToString());
 		Assert.Equal(1, SaveData.Diamond); // the same day pays nothing more
-		LoginBonusManager.LoginBonusGetDate = System.DateTime.Now.AddDays(-1).ToString();
+		LoginBonusManager.LoginBonusGetDate = System.DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture);
 		Run("call SceneChanger.SceneChangeStart Title", "wait 1");
 		Assert.Equal((2, 2), (LoginBonusManager.TotalLogin, LoginBonusManager.ContinuousLogin));
 		Assert.Equal(1 + ServerKeyGet.ServerNewLoginBonusLoad(2), SaveData.Diamond);
@@ -127,7 +133,7 @@ public class DiamondTests : GameTest
 	[Fact]
 	public void TheRankingRegistersANameListsTheRowAndRenamesIt()
 	{
-		PlayerPrefs.SetString(RankingManager.RankingLastLoginDaySave, System.DateTime.Now.AddDays(-7).ToString());
+		PlayerPrefs.SetString(RankingManager.RankingLastLoginDaySave, System.DateTime.Now.AddDays(-7).ToString(CultureInfo.InvariantCulture));
 		RankingManager.RankingWeekRecord(3, 5);
 		WinFreeGame(3);
 		Assert.Equal((1, 1), (RankingManager.RankingDailyLoad(3), RankingManager.RankingWeekLoad(3))); // a new week began, and the win counts for the lists
@@ -142,5 +148,9 @@ public class DiamondTests : GameTest
 		Assert.Contains("nameText: Alice", player.Show());
 		Run("call RankingManager.NameChangeWindowOpen", "call \"inputField\".set_text Bob", "call RankingManager.NameSetButton", "wait 1");
 		Assert.Contains("nameText: Bob", player.Show());
+		RankingManager ranking = Object.FindObjectOfType<RankingManager>();
+		ranking.WeekButton(); ranking.DailyButton(); // a second tab before the first one's answer
+		Run("wait 1");
+		Assert.Equal(2, player.Show().Split("  nameText: Bob").Length); // one list's row
 	}
 }

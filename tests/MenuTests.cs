@@ -191,9 +191,9 @@ public class MenuTests : GameTest
 	{
 		Boot();
 		SaveData.Life = 3;
-		SaveData.LifeUseTime = System.DateTime.Now.ToString();
+		SaveData.LifeUseTime = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		SaveData.NoticeDivine = 0;
-		SaveData.DivineTime = System.DateTime.Now.ToString(); // as the lottery sets it
+		SaveData.DivineTime = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture); // as the lottery sets it
 		log.GetStringBuilder().Clear();
 		Run("pause");
 		string scheduled = log.ToString();

@@ -63,7 +63,7 @@ public class PuzzleTests : GameTest
 	{
 		Boot();
 		SaveData.Life = 0;
-		SaveData.LifeUseTime = System.DateTime.Now.ToString();
+		SaveData.LifeUseTime = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		OpenStageSelect();
 		Run("tap \"StartButton\"[1]", "wait 1");
 		Assert.Equal("TsumeStageSelect", Application.loadedLevelName);
@@ -147,7 +147,7 @@ public class PuzzleTests : GameTest
 		Boot();
 		OpenStageSelect();
 		SaveData.Life = 5;
-		SaveData.LifeUseTime = System.DateTime.Now.AddSeconds(-2.5 * ServerKeyGet.ServerNewLifeRepairTime).ToString();
+		SaveData.LifeUseTime = System.DateTime.Now.AddSeconds(-2.5 * ServerKeyGet.ServerNewLifeRepairTime).ToString(System.Globalization.CultureInfo.InvariantCulture);
 		Run("wait 0.1");
 		Assert.Equal(7, SaveData.Life);
 		Assert.Contains("lifeNumText: 7", player.Show());

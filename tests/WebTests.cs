@@ -52,6 +52,9 @@ public class WebTests : GameTest
 		JsonManager.Create(Url.LoadServerTime, jo => calls += "success ", jo => calls += "failure ", jo => calls += "finally", "a", "a").Start();
 		player.Wait(0.1f);
 		Assert.Equal("failure finally", calls);
+		ServerKeyGet.GetKey(); // the remote settings fall back to the built-in table
+		player.Wait(0.1f);
+		Assert.DoesNotContain("Exception", log.ToString());
 		Assert.True(player.Run("show"));
 		Assert.Equal("Title", Application.loadedLevelName);
 	}

@@ -38,6 +38,8 @@ namespace Cross.WebService
                 success, failure, @finally, "generate_id", Utility.GenerateId,
                 "country_code", Utility.CountryCode, "string01", userName, "string02", string02,
                 "type", type, "level", level, "grade", grade, "other", other,
+                "data01", data01, "data02", data02, "data03", data03, "data04", data04, "data05", data05,
+                "data06", data06, "data07", data07, "data08", data08, "data09", data09, "data10", data10,
                 "data", data, "app_ver", Utility.VersionCode, "model", Utility.DeviceModel);
             q.Start();
 

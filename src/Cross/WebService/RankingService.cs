@@ -107,7 +107,7 @@ namespace Cross.WebService
 		{
 			JsonOperation result = JsonManager.Create (
 				"https://ranking.example/ReversiBeginnerWeb/rest/ranking/replaceRanking_", success, failure, @finally,
-				"generate_id", Utility.GenerateId, "country_code", Utility.CountryCode, "user_name", userName, "score", score, "daily", daily, "total", count, "int01", int01, "int02", int02, "int03", int03, "app_ver", Utility.VersionCode, "model", Utility.DeviceModel, "order", 1);
+				"generate_id", generateId, "country_code", Utility.CountryCode, "user_name", userName, "score", score, "daily", daily, "total", count, "int01", int01, "int02", int02, "int03", int03, "app_ver", Utility.VersionCode, "model", Utility.DeviceModel, "order", 1);
 			result.Start ();
 
 			return result;

@@ -858,7 +858,7 @@ namespace Cross.WebService
 			// Type 1 is fixed here; string01 is always the generated id and int01 and int02 always
 			// carry stageId and stageVer, which is why callers supply only string02 onward and
 			// int03 onward.
-			Service.InsertCommonHistory (1, Utility.GenerateId, null, null, stageId, stageVer, int03, int04, int05, int06, int07, int08, int09, int10, int11, int12, int13, int14, int15, int16, int17, int18, int19, int20, int21, int22, int23, int24, int25, int26, int27, int28, int29, int30, success, failure, @finally);
+			Service.InsertCommonHistory (1, Utility.GenerateId, string02, string03, stageId, stageVer, int03, int04, int05, int06, int07, int08, int09, int10, int11, int12, int13, int14, int15, int16, int17, int18, int19, int20, int21, int22, int23, int24, int25, int26, int27, int28, int29, int30, success, failure, @finally);
 		}
 
 		/// <summary>
