@@ -94,7 +94,7 @@ public class EscapeButtonController : MonoBehaviour
             null,
             null,
             null,
-            (int)Utility.VersionCode, null, null, null);
+            Utility.VersionCode, null, null, null);
     }
     public void OnResetRecordButtonCall()
     {

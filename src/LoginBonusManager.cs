@@ -298,7 +298,7 @@ public class LoginBonusManager : MonoBehaviour
             DLB dlb = LoginBonusList[ContinuousLoginSub - 1];
             //アイテムをゲットする
             int giftType = (int)dlb.giftType;
-            int giftNum = (int)dlb.giftNum;
+            int giftNum = dlb.giftNum;
             string itemName = string.Empty;
             // The item name arrays have one entry, so only gift type 0 can be looked up.
             itemName = MultipleLanguage.Language == 0 ? jpItemNameString[giftType] : usItemNameString[giftType];
